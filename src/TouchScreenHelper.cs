@@ -205,6 +205,17 @@ namespace Point_of_sale
             }
         }
 
+        /// <summary>
+        /// Grey hint shown in an empty text box (.NET Framework has no TextBox.PlaceholderText)
+        /// </summary>
+        public static void SetPlaceholder(this TextBox box, string text)
+        {
+            var hint = new Label { Text = text, ForeColor = Color.Gray, AutoSize = true, Location = new Point(1, 1), Cursor = Cursors.IBeam };
+            hint.Click += (s, e) => box.Focus();
+            box.TextChanged += (s, e) => hint.Visible = box.TextLength == 0;
+            box.Controls.Add(hint);
+        }
+
         public static void AddTouchFeedback(Button button)
         {
             if (button == null) return;

@@ -237,7 +237,7 @@ namespace Point_of_sale
             this.txtSearch.Font = new System.Drawing.Font("Segoe UI", 10F);
             this.txtSearch.Location = new System.Drawing.Point(20, 25);
             this.txtSearch.Name = "txtSearch";
-            this.txtSearch.PlaceholderText = "Search by receipt # or cashier...";
+            this.txtSearch.SetPlaceholder("Search by receipt # or cashier...");
             this.txtSearch.Size = new System.Drawing.Size(580, 25);
             this.txtSearch.TabIndex = 0;
             this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);

@@ -136,7 +136,7 @@ namespace Point_of_sale
                 e.Handled = true;
             }
 
-            if (e.KeyChar == '.' && (sender as TextBox).Text.Contains('.'))
+            if (e.KeyChar == '.' && (sender as TextBox).Text.Contains("."))
             {
                 e.Handled = true;
             }
@@ -300,7 +300,7 @@ namespace Point_of_sale
             txtNotes.Location = new Point(30, 320);
             txtNotes.Multiline = true;
             txtNotes.Name = "txtNotes";
-            txtNotes.PlaceholderText = "Add notes here...";
+            txtNotes.SetPlaceholder("Add notes here...");
             txtNotes.Size = new Size(440, 60);
             // 
             // btnCloseShift

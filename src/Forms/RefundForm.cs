@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Drawing;
+using System.Windows.Forms;
 using Point_of_sale;
 
 namespace Point_of_sale
@@ -558,7 +562,7 @@ namespace Point_of_sale
             txtReceiptNumber.Font = new Font("Segoe UI", 11F);
             txtReceiptNumber.Location = new Point(15, 30);
             txtReceiptNumber.Name = "txtReceiptNumber";
-            txtReceiptNumber.PlaceholderText = "Enter Receipt Number...";
+            txtReceiptNumber.SetPlaceholder("Enter Receipt Number...");
             txtReceiptNumber.Size = new Size(250, 27);
             txtReceiptNumber.TabIndex = 0;
             txtReceiptNumber.KeyPress += txtReceiptNumber_KeyPress;
@@ -737,7 +741,7 @@ namespace Point_of_sale
             txtNotes.Font = new Font("Segoe UI", 10F);
             txtNotes.Location = new Point(80, 65);
             txtNotes.Name = "txtNotes";
-            txtNotes.PlaceholderText = "Optional notes...";
+            txtNotes.SetPlaceholder("Optional notes...");
             txtNotes.Size = new Size(380, 25);
             txtNotes.TabIndex = 5;
             // 

@@ -107,7 +107,7 @@ namespace Point_of_sale
         {
             foreach (TabPage page in tabControl.TabPages)
             {
-                if (page.Name.Equals(tabName, StringComparison.OrdinalIgnoreCase) || page.Text.Contains(tabName, StringComparison.OrdinalIgnoreCase))
+                if (page.Name.Equals(tabName, StringComparison.OrdinalIgnoreCase) || page.Text.IndexOf(tabName, StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     tabControl.SelectedTab = page;
                     break;

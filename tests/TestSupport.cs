@@ -83,6 +83,7 @@ namespace Point_of_sale.Tests
             var captions = new List<string>();
             var queue = new Queue<Action<Form>>(answers);
             var handled = new HashSet<Form>();
+            Exception failure = null;
             var timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
@@ -90,11 +91,18 @@ namespace Point_of_sale.Tests
                 if (top == null) return;
                 handled.Add(top);
                 captions.Add(top.Text);
-                (queue.Count > 0 ? queue.Dequeue() : Reply(DialogResult.OK))(top);
+                var answer = queue.Count > 0 ? queue.Dequeue() : Reply(DialogResult.OK);
+                // posted, so that a window the answer opens is answered too; a failed answer closes the window
+                top.BeginInvoke(new Action(() =>
+                {
+                    try { answer(top); }
+                    catch (Exception ex) { failure = failure ?? ex; top.DialogResult = DialogResult.Cancel; }
+                }));
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
+            if (failure != null) throw new Exception("An answer failed: " + failure.Message, failure);
             return captions;
         }
     }

@@ -37,5 +37,17 @@ namespace Point_of_sale
         {
             return string.IsNullOrEmpty(FullName) ? Username : FullName;
         }
+
+        /// <summary>
+        /// The Users.PasswordHash of a password: SHA-256 in lowercase hex
+        /// </summary>
+        public static string HashPassword(string password)
+        {
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+            {
+                byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password));
+                return BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
+            }
+        }
     }
 }

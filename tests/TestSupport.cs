@@ -71,6 +71,15 @@ namespace Point_of_sale.Tests
 
         public static void Click(object form, string handler) => Call(form, handler, null, EventArgs.Empty);
 
+        /// <summary>Makes the grid row whose column holds the value the current, selected row</summary>
+        public static void Select(DataGridView grid, string column, object value)
+        {
+            var row = grid.Rows.Cast<DataGridViewRow>().First(r => Equals(r.Cells[column].Value?.ToString(), value.ToString()));
+            grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            grid.ClearSelection();
+            row.Selected = true;
+        }
+
         /// <summary>An answer that closes the window with this result</summary>
         public static Action<Form> Reply(DialogResult result) => f => f.DialogResult = result;
 

@@ -80,6 +80,18 @@ namespace Point_of_sale.Tests
             row.Selected = true;
         }
 
+        /// <summary>Runs the message loop until the condition holds (for async handlers)</summary>
+        public static void PumpUntil(Func<bool> done, int seconds = 30)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("The condition did not come true");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
         /// <summary>An answer that closes the window with this result</summary>
         public static Action<Form> Reply(DialogResult result) => f => f.DialogResult = result;
 

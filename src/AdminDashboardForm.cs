@@ -613,6 +613,14 @@ namespace Point_of_sale
 
         private void btnQuickSale_Click(object sender, EventArgs e)
         {
+            OpenPointOfSale();
+        }
+
+        /// <summary>
+        /// Opens the sale screen for the business type (a shift is opened first if there is none); null when cancelled
+        /// </summary>
+        public static Form OpenPointOfSale()
+        {
             // Quick access to cashier dashboard - checks shift first
             try
             {
@@ -643,23 +651,26 @@ namespace Point_of_sale
                 {
                     OpenShiftForm openShift = new OpenShiftForm(UserSession.UserId, UserSession.GetDisplayName());
                     if (openShift.ShowDialog() != DialogResult.OK)
-                        return; // user cancelled
+                        return null; // user cancelled
                 }
 
                 if (businessType == "Restaurant")
                 {
                     RestaurantMenuForm menuForm = new RestaurantMenuForm();
                     menuForm.Show();
+                    return menuForm;
                 }
                 else
                 {
                     CashierDashboardForm cashierForm = new CashierDashboardForm();
                     cashierForm.Show();
+                    return cashierForm;
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Error opening POS: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
             }
         }
 

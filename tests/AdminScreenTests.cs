@@ -21,18 +21,12 @@ namespace Point_of_sale.Tests
             return form;
         }
 
-        private static void Fill(Form form, params (string Field, string Text)[] fields)
-        {
-            foreach (var (field, text) in fields)
-                Ui.Get<Control>(form, field).Text = text;
-        }
-
         [Fact]
         public void Users_AddedWithAHashAndEditedWithoutLosingThePassword()
         {
             using (var form = Shown(new UsersManagementForm()))
             {
-                Fill(form, ("txtUsername", "mary"), ("txtFullName", "Mary Banda"), ("txtPhone", "0977123456"), ("txtPassword", "kwacha123"));
+                Ui.Fill(form, ("txtUsername", "mary"), ("txtFullName", "Mary Banda"), ("txtPhone", "0977123456"), ("txtPassword", "kwacha123"));
                 Assert.Equal(new[] { "Success" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
 
                 var user = DatabaseHelper.GetDataTable("SELECT * FROM Users WHERE Username = 'mary'").Rows[0];
@@ -43,7 +37,7 @@ namespace Point_of_sale.Tests
 
                 Ui.Select(Ui.Get<DataGridView>(form, "dgvUsers"), "Username", "mary");
                 Assert.Equal("Mary Banda", Ui.Get<TextBox>(form, "txtFullName").Text);
-                Fill(form, ("txtFullName", "Mary Banda-Phiri"));
+                Ui.Fill(form, ("txtFullName", "Mary Banda-Phiri"));
                 Ui.Get<CheckBox>(form, "chkActive").Checked = false;
                 Ui.Answer(() => Ui.Click(form, "btnUpdate_Click"));
                 user = DatabaseHelper.GetDataTable("SELECT * FROM Users WHERE Username = 'mary'").Rows[0];
@@ -52,7 +46,7 @@ namespace Point_of_sale.Tests
                 Assert.Equal(UserSession.HashPassword("kwacha123"), user["PasswordHash"]);
 
                 Ui.Select(Ui.Get<DataGridView>(form, "dgvUsers"), "Username", "mary");
-                Fill(form, ("txtPassword", "new-pass"));
+                Ui.Fill(form, ("txtPassword", "new-pass"));
                 Ui.Answer(() => Ui.Click(form, "btnUpdate_Click"));
                 Assert.Equal(UserSession.HashPassword("new-pass"), Scalar("SELECT PasswordHash FROM Users WHERE Username = 'mary'"));
             }
@@ -64,11 +58,11 @@ namespace Point_of_sale.Tests
             Sql("INSERT INTO Users (Username, PasswordHash, Role) VALUES ('mary', 'x', 'Cashier')");
             using (var form = Shown(new UsersManagementForm()))
             {
-                Fill(form, ("txtUsername", "mary"), ("txtPassword", "secret"));
+                Ui.Fill(form, ("txtUsername", "mary"), ("txtPassword", "secret"));
                 Assert.Equal(new[] { "Duplicate Username" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
-                Fill(form, ("txtUsername", "john"), ("txtPassword", ""));
+                Ui.Fill(form, ("txtUsername", "john"), ("txtPassword", ""));
                 Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
-                Fill(form, ("txtUsername", ""), ("txtPassword", "secret"));
+                Ui.Fill(form, ("txtUsername", ""), ("txtPassword", "secret"));
                 Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
                 Ui.Click(form, "btnNew_Click");
                 Assert.Equal(new[] { "No User Selected" }, Ui.Answer(() => Ui.Click(form, "btnUpdate_Click")));
@@ -86,7 +80,7 @@ namespace Point_of_sale.Tests
             using (var form = Shown(new ProductManagementForm()))
             {
                 Assert.Equal(new object[] { "Food", "Drinks" }, Ui.Get<ComboBox>(form, "cmbCategory").Items.Cast<object>());
-                Fill(form, ("txtName", "Fanta 500ml"), ("txtBarcode", "6001"), ("cmbCategory", "Drinks"), ("txtPrice", "12.50"), ("txtCostPrice", "8"), ("txtTaxRate", "16"));
+                Ui.Fill(form, ("txtName", "Fanta 500ml"), ("txtBarcode", "6001"), ("cmbCategory", "Drinks"), ("txtPrice", "12.50"), ("txtCostPrice", "8"), ("txtTaxRate", "16"));
                 Ui.Get<NumericUpDown>(form, "numStock").Value = 24;
                 Ui.Call(form, "SetPicture", image);
                 Ui.Answer(() => Ui.Click(form, "btnAdd_Click"));
@@ -98,12 +92,12 @@ namespace Point_of_sale.Tests
                 Assert.True(File.Exists(Path.Combine(DatabaseHelper.DataDirectory, "ProductImages", product["ImageName"].ToString())));
 
                 Sql("INSERT INTO Products (Name, Barcode, Price, Stock) VALUES ('Bread', '7001', 20, 5)");
-                Fill(form, ("txtSearch", "600"));
+                Ui.Fill(form, ("txtSearch", "600"));
                 var grid = Ui.Get<DataGridView>(form, "dgvProducts");
                 Assert.Equal(1, grid.Rows.Count);
 
                 Ui.Select(grid, "Name", "Fanta 500ml");
-                Fill(form, ("txtPrice", "13"));
+                Ui.Fill(form, ("txtPrice", "13"));
                 Ui.Answer(() => Ui.Click(form, "btnUpdate_Click"));
                 Assert.Equal(13m, Convert.ToDecimal(Scalar("SELECT Price FROM Products WHERE Name = 'Fanta 500ml'")));
                 Assert.Equal(product["ImageName"], Scalar("SELECT ImageName FROM Products WHERE Name = 'Fanta 500ml'"));
@@ -122,7 +116,7 @@ namespace Point_of_sale.Tests
             {
                 foreach (var (name, price, cost) in new[] { ("", "10", "5"), ("Tea", "-1", "5"), ("Tea", "ten", "5"), ("Tea", "10", "-2") })
                 {
-                    Fill(form, ("txtName", name), ("txtPrice", price), ("txtCostPrice", cost));
+                    Ui.Fill(form, ("txtName", name), ("txtPrice", price), ("txtCostPrice", cost));
                     Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
                 }
             }
@@ -154,20 +148,20 @@ namespace Point_of_sale.Tests
         {
             using (var form = Shown(new CategoryManagementForm()))
             {
-                Fill(form, ("txtName", "Drinks"));
+                Ui.Fill(form, ("txtName", "Drinks"));
                 Ui.Get<NumericUpDown>(form, "numDisplayOrder").Value = 3;
                 Ui.Click(form, "btnAdd_Click");
-                Fill(form, ("txtName", "drinks"));
+                Ui.Fill(form, ("txtName", "drinks"));
                 Assert.Equal(new[] { "Duplicate Category" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
-                Fill(form, ("txtName", "  "));
+                Ui.Fill(form, ("txtName", "  "));
                 Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
-                Fill(form, ("txtName", "Food"));
+                Ui.Fill(form, ("txtName", "Food"));
                 Ui.Click(form, "btnAdd_Click");
 
                 var grid = Ui.Get<DataGridView>(form, "dgvCategories");
                 Assert.Equal("Food", grid.Rows[0].Cells["Name"].Value);
                 Ui.Select(grid, "Name", "Drinks");
-                Fill(form, ("txtName", "Cold Drinks"));
+                Ui.Fill(form, ("txtName", "Cold Drinks"));
                 Ui.Get<CheckBox>(form, "chkActive").Checked = false;
                 Ui.Click(form, "btnUpdate_Click");
                 Assert.Equal(0L, Scalar("SELECT IsActive FROM MenuCategories WHERE Name = 'Cold Drinks'"));
@@ -193,7 +187,7 @@ namespace Point_of_sale.Tests
 
                 Ui.Select(grid, "Name", "Mealie Meal 25kg");
                 Ui.Get<NumericUpDown>(form, "numQuantity").Value = -5;
-                Fill(form, ("txtReason", "Damaged bags"));
+                Ui.Fill(form, ("txtReason", "Damaged bags"));
                 Ui.Click(form, "btnAdjust_Click");
 
                 Assert.Equal(7L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
@@ -218,12 +212,12 @@ namespace Point_of_sale.Tests
                 Ui.Select(Ui.Get<DataGridView>(form, "dgvProducts"), "Name", "Soap");
                 var quantity = Ui.Get<NumericUpDown>(form, "numQuantity");
                 quantity.Value = -5;
-                Fill(form, ("txtReason", "Count"));
+                Ui.Fill(form, ("txtReason", "Count"));
                 Assert.Equal(new[] { "Invalid Quantity" }, Ui.Answer(() => Ui.Click(form, "btnAdjust_Click")));
                 quantity.Value = 0;
                 Assert.Equal(new[] { "Invalid Quantity" }, Ui.Answer(() => Ui.Click(form, "btnAdjust_Click")));
                 quantity.Value = 3;
-                Fill(form, ("txtReason", ""));
+                Ui.Fill(form, ("txtReason", ""));
                 Assert.Equal(new[] { "Reason Required" }, Ui.Answer(() => Ui.Click(form, "btnAdjust_Click")));
             }
             Assert.Equal(4L, Scalar("SELECT Stock FROM Products"));

@@ -71,6 +71,20 @@ namespace Point_of_sale.Tests
 
         public static void Click(object form, string handler) => Call(form, handler, null, EventArgs.Empty);
 
+        /// <summary>Clicks a control that has no PerformClick (a panel, a picture)</summary>
+        public static void ClickControl(Control control) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+
+        public static void Fill(Form form, params (string Field, string Text)[] fields)
+        {
+            foreach (var (field, text) in fields)
+                Get<Control>(form, field).Text = text;
+        }
+
+        /// <summary>The program's own start, Program.Main</summary>
+        public static void RunProgram() =>
+            typeof(DatabaseHelper).Assembly.GetType("Point_of_sale.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+
         /// <summary>Makes the grid row whose column holds the value the current, selected row</summary>
         public static void Select(DataGridView grid, string column, object value)
         {
@@ -96,22 +110,22 @@ namespace Point_of_sale.Tests
         public static Action<Form> Reply(DialogResult result) => f => f.DialogResult = result;
 
         /// <summary>
-        /// Runs the action; each modal window it opens gets the next answer (OK once they run out).
+        /// Runs the action; each window it opens gets the next answer (OK once they run out).
         /// Returns the captions of the windows in the order they opened.
         /// </summary>
         public static List<string> Answer(Action action, params Action<Form>[] answers)
         {
             var captions = new List<string>();
             var queue = new Queue<Action<Form>>(answers);
-            var handled = new HashSet<Form>();
+            var handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Exception failure = null;
             var timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
-                var top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !handled.Contains(f));
+                var top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !handled.Contains(f));
                 if (top == null) return;
                 handled.Add(top);
-                captions.Add(top.Text);
+                captions.Add(top.Text); Console.Error.WriteLine("answering: " + top.Text);
                 var answer = queue.Count > 0 ? queue.Dequeue() : Reply(DialogResult.OK);
                 // posted, so that a window the answer opens is answered too; a failed answer closes the window
                 top.BeginInvoke(new Action(() =>

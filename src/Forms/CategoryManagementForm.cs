@@ -26,7 +26,6 @@ namespace Point_of_sale
             {
                 dgvCategories.DataSource = DatabaseHelper.GetDataTable(@"SELECT Id, Name, DisplayOrder AS [Order],
                     CASE IsActive WHEN 1 THEN 'Yes' ELSE 'No' END AS Active FROM MenuCategories ORDER BY DisplayOrder, Name");
-                dgvCategories.Columns["Id"].Visible = false;
             }
             catch (Exception ex)
             {
@@ -142,7 +141,7 @@ namespace Point_of_sale
 
         private void InitializeComponent()
         {
-            dgvCategories = FormStyle.Grid(20, 75, 360, 330);
+            dgvCategories = FormStyle.Grid(20, 75, 360, 330, "Id");
             dgvCategories.SelectionChanged += dgvCategories_SelectionChanged;
             txtName = FormStyle.Input(new TextBox(), 500, 80, 200);
             numDisplayOrder = FormStyle.Input(new NumericUpDown { Minimum = 0, Maximum = 1000 }, 500, 120, 80);

@@ -74,9 +74,10 @@ namespace Point_of_sale
             form.Text = text;
         }
 
-        public static DataGridView Grid(int x, int y, int width, int height)
+        /// <summary>Read-only list grid; after each binding it hides the named columns and shows money with two decimals</summary>
+        public static DataGridView Grid(int x, int y, int width, int height, params string[] hidden)
         {
-            return new DataGridView
+            var grid = new DataGridView
             {
                 Location = new Point(x, y),
                 Size = new Size(width, height),
@@ -89,6 +90,15 @@ namespace Point_of_sale
                 AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill,
                 BackgroundColor = Color.WhiteSmoke
             };
+            grid.DataBindingComplete += (s, e) =>
+            {
+                foreach (DataGridViewColumn column in grid.Columns)
+                {
+                    if (Array.IndexOf(hidden, column.Name) >= 0) column.Visible = false;
+                    if (column.ValueType == typeof(decimal)) column.DefaultCellStyle.Format = "N2";
+                }
+            };
+            return grid;
         }
     }
 }

@@ -33,8 +33,6 @@ namespace Point_of_sale
                 DataTable table = DatabaseHelper.GetDataTable(@"SELECT Id, HoldName AS Name, CashierName AS Cashier, CreatedAt AS Time, 
                                    TotalAmount AS Total, TableNumber AS [Table] FROM HeldSales ORDER BY CreatedAt DESC, Id DESC");
                 dgvHeldSales.DataSource = table;
-                dgvHeldSales.Columns["Id"].Visible = false;
-                dgvHeldSales.Columns["Total"].DefaultCellStyle.Format = "N2";
                 lblEmpty.Visible = table.Rows.Count == 0;
             }
             catch (Exception ex)
@@ -78,7 +76,7 @@ namespace Point_of_sale
         private void InitializeComponent()
         {
             txtHoldName = FormStyle.Input(new TextBox(), 30, 105, 490);
-            dgvHeldSales = FormStyle.Grid(20, 75, 510, 240);
+            dgvHeldSales = FormStyle.Grid(20, 75, 510, 240, "Id");
             dgvHeldSales.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) btnOK.PerformClick(); };
             lblEmpty = FormStyle.Label("No sale is on hold.", 30, 120, 12F);
             btnOK = FormStyle.Button(loadMode ? "📂 Load" : "⏸ Hold", FormStyle.Green, btnOK_Click, 220, 330);

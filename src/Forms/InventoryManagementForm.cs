@@ -28,7 +28,6 @@ namespace Point_of_sale
                 dgvProducts.DataSource = DatabaseHelper.GetDataTable(@"SELECT Id, Name, Barcode, Category, Stock,
                     CASE WHEN Stock = 0 THEN 'Out of Stock' WHEN Stock > 0 AND Stock < 10 THEN 'Low Stock' ELSE 'OK' END AS Status
                     FROM Products ORDER BY Name");
-                dgvProducts.Columns["Id"].Visible = false;
                 dgvLog.DataSource = DatabaseHelper.GetDataTable(@"SELECT AdjustmentDate AS Date, ProductName AS Product, AdjustmentType AS Type,
                     Quantity, OldStock AS [Old], NewStock AS [New], Reason, UserName AS [User] FROM InventoryLog ORDER BY AdjustmentDate DESC, Id DESC");
             }
@@ -137,7 +136,7 @@ namespace Point_of_sale
 
         private void InitializeComponent()
         {
-            dgvProducts = FormStyle.Grid(20, 75, 560, 300);
+            dgvProducts = FormStyle.Grid(20, 75, 560, 300, "Id");
             dgvProducts.CellFormatting += dgvProducts_CellFormatting;
             dgvProducts.SelectionChanged += dgvProducts_SelectionChanged;
             dgvLog = FormStyle.Grid(20, 410, 900, 200);

@@ -59,8 +59,6 @@ namespace Point_of_sale
                         dgvProducts.DataSource = table;
                     }
                 }
-                foreach (string hidden in new[] { "Id", "Description", "Components", "ImageName" })
-                    dgvProducts.Columns[hidden].Visible = false;
             }
             catch (Exception ex)
             {
@@ -254,7 +252,7 @@ namespace Point_of_sale
             txtSearch = FormStyle.Input(new TextBox(), 90, 75, 300);
             txtSearch.SetPlaceholder("Search by name or barcode...");
             txtSearch.TextChanged += txtSearch_TextChanged;
-            dgvProducts = FormStyle.Grid(20, 110, 600, 450);
+            dgvProducts = FormStyle.Grid(20, 110, 600, 450, "Id", "Description", "Components", "ImageName");
             dgvProducts.SelectionChanged += dgvProducts_SelectionChanged;
             txtName = FormStyle.Input(new TextBox(), 760, 75, 220);
             txtBarcode = FormStyle.Input(new TextBox(), 760, 110, 220);

@@ -68,7 +68,6 @@ namespace Point_of_sale
                 dgvPromotions.DataSource = DatabaseHelper.GetDataTable(@"SELECT Id, Name, Type, substr(StartDate, 1, 10) AS [From], substr(EndDate, 1, 10) AS [To],
                     StartTime AS [Start], EndTime AS [End], Priority, CASE IsActive WHEN 1 THEN 'Yes' ELSE 'No' END AS Active,
                     CASE CanStack WHEN 1 THEN 'Yes' ELSE 'No' END AS Stacks FROM Promotions ORDER BY Priority DESC, Name");
-                dgvPromotions.Columns["Id"].Visible = false;
             }
             catch (Exception ex)
             {
@@ -336,7 +335,7 @@ namespace Point_of_sale
 
         private void InitializeComponent()
         {
-            dgvPromotions = FormStyle.Grid(20, 75, 420, 545);
+            dgvPromotions = FormStyle.Grid(20, 75, 420, 545, "Id");
             dgvPromotions.SelectionChanged += dgvPromotions_SelectionChanged;
             txtName = FormStyle.Input(new TextBox(), 560, 75, 260);
             cmbType = List(560, 110, 160, "Percentage", "Fixed", "BXGY", "Combo");
@@ -350,17 +349,15 @@ namespace Point_of_sale
             chkActive = FormStyle.Input(new CheckBox { Text = "Active" }, 660, 215, 90);
             chkCanStack = FormStyle.Input(new CheckBox { Text = "Can stack" }, 760, 215, 120);
 
-            dgvConditions = FormStyle.Grid(460, 275, 420, 90);
+            dgvConditions = FormStyle.Grid(460, 275, 420, 90, "Id");
             dgvConditions.DataSource = conditions;
-            dgvConditions.DataBindingComplete += (s, e) => dgvConditions.Columns["Id"].Visible = false;
             cmbConditionType = List(460, 370, 110, "Quantity", "Total", "Category", "Product");
             cmbOperator = List(575, 370, 55, "=", ">", ">=", "<", "<=");
             cmbConditionValue = FormStyle.Input(new ComboBox { DropDownStyle = ComboBoxStyle.DropDown }, 635, 370, 125);
             cmbConditionType.SelectedIndexChanged += cmbConditionType_SelectedIndexChanged;
 
-            dgvRewards = FormStyle.Grid(460, 440, 420, 90);
+            dgvRewards = FormStyle.Grid(460, 440, 420, 90, "Id");
             dgvRewards.DataSource = rewards;
-            dgvRewards.DataBindingComplete += (s, e) => dgvRewards.Columns["Id"].Visible = false;
             cmbRewardType = List(460, 535, 95, "Percent", "Amount", "FreeItem");
             txtRewardValue = FormStyle.Input(new TextBox(), 560, 535, 55);
             cmbAppliesTo = List(620, 535, 70, "Total", "Item");

@@ -48,8 +48,6 @@ namespace Point_of_sale
                                     WHERE substr(PurchaseDate, 1, 10) BETWEEN @From AND @To ORDER BY PurchaseDate DESC, Id DESC",
                     ("@From", dtpFrom.Value.ToString("yyyy-MM-dd")), ("@To", dtpTo.Value.ToString("yyyy-MM-dd")));
                 dgvPurchases.DataSource = table;
-                dgvPurchases.Columns["Id"].Visible = false;
-                dgvPurchases.Columns["Total Cost"].DefaultCellStyle.Format = "N2";
                 decimal total = table.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["Total Cost"]));
                 lblTotal.Text = $"{table.Rows.Count} purchase(s) - Total: {CurrencyHelper.Format(total, true)}";
                 LoadItems();
@@ -74,7 +72,7 @@ namespace Point_of_sale
             dtpTo = FormStyle.Input(new DateTimePicker { Format = DateTimePickerFormat.Short, Value = today }, 270, 75, 140);
             dtpFrom.ValueChanged += (s, e) => LoadPurchases();
             dtpTo.ValueChanged += (s, e) => LoadPurchases();
-            dgvPurchases = FormStyle.Grid(20, 115, 860, 250);
+            dgvPurchases = FormStyle.Grid(20, 115, 860, 250, "Id");
             dgvPurchases.SelectionChanged += (s, e) => LoadItems();
             dgvItems = FormStyle.Grid(20, 400, 860, 150);
             lblTotal = FormStyle.Label("", 20, 570, 12F, FontStyle.Bold);

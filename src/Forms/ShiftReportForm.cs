@@ -23,8 +23,6 @@ namespace Point_of_sale
                 dgvShifts.DataSource = DatabaseHelper.GetDataTable(@"SELECT CashierName AS Cashier, StartTime AS Start, EndTime AS [End],
                     OpeningBalance AS Opening, ClosingBalance AS Expected, ActualCash AS Counted, Difference, Status, Notes
                     FROM Shifts ORDER BY StartTime DESC, Id DESC");
-                foreach (string money in new[] { "Opening", "Expected", "Counted", "Difference" })
-                    dgvShifts.Columns[money].DefaultCellStyle.Format = "N2";
             }
             catch (Exception ex)
             {

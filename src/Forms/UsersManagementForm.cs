@@ -29,7 +29,6 @@ namespace Point_of_sale
             {
                 dgvUsers.DataSource = DatabaseHelper.GetDataTable(@"SELECT UserId, Username, FullName AS [Full Name], Phone, Role,
                     CASE IsActive WHEN 1 THEN 'Yes' ELSE 'No' END AS Active, LastLogin AS [Last Login] FROM Users ORDER BY Username");
-                dgvUsers.Columns["UserId"].Visible = false;
                 dgvUsers.ClearSelection();
             }
             catch (Exception ex)
@@ -152,7 +151,7 @@ namespace Point_of_sale
 
         private void InitializeComponent()
         {
-            dgvUsers = FormStyle.Grid(20, 75, 560, 400);
+            dgvUsers = FormStyle.Grid(20, 75, 560, 400, "UserId");
             dgvUsers.SelectionChanged += dgvUsers_SelectionChanged;
             txtUsername = FormStyle.Input(new TextBox(), 700, 80, 220);
             txtFullName = FormStyle.Input(new TextBox(), 700, 120, 220);

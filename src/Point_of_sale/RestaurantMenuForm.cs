@@ -804,6 +804,7 @@ namespace Point_of_sale
         {
             if (MessageBox.Show("Are you sure you want to logout?", "Logout", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
+                if (ShiftManager.CurrentShift != null) new CloseShiftForm().ShowDialog();
                 UserSession.Logout();
                 this.Hide();
                 var loginForm = new PosLoginForm();

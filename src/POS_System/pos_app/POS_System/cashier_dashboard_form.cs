@@ -100,6 +100,7 @@ namespace Point_of_sale
             };
 
             // Keyboard shortcuts
+            this.KeyPreview = true;
             this.KeyDown += CashierDashboardForm_KeyDown;
             txtQuantity.TextChanged += txtQuantity_TextChanged;
             dgvOrder.SelectionChanged += dgvOrder_SelectionChanged;
@@ -1145,6 +1146,7 @@ namespace Point_of_sale
 
             if (result == DialogResult.Yes)
             {
+                if (ShiftManager.CurrentShift != null) new CloseShiftForm().ShowDialog();
                 UserSession.Logout();
                 this.Hide();
 

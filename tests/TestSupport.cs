@@ -125,7 +125,7 @@ namespace Point_of_sale.Tests
                 var top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !handled.Contains(f));
                 if (top == null) return;
                 handled.Add(top);
-                captions.Add(top.Text); Console.Error.WriteLine("answering: " + top.Text);
+                captions.Add(top.Text);
                 var answer = queue.Count > 0 ? queue.Dequeue() : Reply(DialogResult.OK);
                 // posted, so that a window the answer opens is answered too; a failed answer closes the window
                 top.BeginInvoke(new Action(() =>

@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Point_of_sale.Tests
+{
+    public class SaleScreenTests : DatabaseTest
+    {
+        public SaleScreenTests()
+        {
+            UserSession.Login(2, "mary", "Mary Banda", "Cashier");
+            Sql("INSERT INTO Shifts (CashierId, CashierName, StartTime, OpeningBalance, Status) VALUES (2, 'Mary Banda', '2026-01-01 08:00:00', 100, 'Open')");
+            Sql("INSERT INTO Products (Id, Name, Barcode, Price, CostPrice, Stock, Category) VALUES (1, 'Bread', '7001', 20, 14, 10, 'Bakery'), (2, 'Milk 1L', '7002', 15, 11, 5, 'Dairy')");
+        }
+
+        private static T Shown<T>(T form) where T : Form
+        {
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static void Scan(CashierDashboardForm form, string barcode)
+        {
+            Ui.Get<TextBox>(form, "txtBarcode").Text = barcode;
+            Ui.Call(form, "txtBarcode_KeyPress", null, new KeyPressEventArgs('\r'));
+        }
+
+        private static Action<Form> Pay(string received) => pay =>
+        {
+            Ui.Fill(pay, ("txtReceived", received));
+            Ui.Click(pay, "btnOK_Click");
+        };
+
+        [Fact]
+        public void RetailSale_ByBarcodeAndDoubleClick_IsStoredWithStockReducedThenRefunded()
+        {
+            using (var form = Shown(new CashierDashboardForm()))
+            {
+                Scan(form, "7001");
+                var products = Ui.Get<DataGridView>(form, "dgvProducts");
+                int milk = products.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Name"].Value.Equals("Milk 1L")).Index;
+                Ui.Call(form, "dgvProducts_CellDoubleClick", products, new DataGridViewCellEventArgs(1, milk));
+                Assert.Equal("Total: ZMW 40.60", Ui.Get<Label>(form, "lblTotal").Text);
+
+                var captions = Ui.Answer(() => Ui.Click(form, "btnCashPayment_Click"), Pay("50"));
+                Assert.Equal(new[] { "Payment", "Printer Not Configured", "Payment Complete" }, captions);
+
+                var sale = DatabaseHelper.GetDataTable("SELECT * FROM Sales").Rows[0];
+                Assert.Equal(40.6m, Convert.ToDecimal(sale["TotalAmount"]));
+                Assert.Equal("Cash", sale["PaymentMethod"]);
+                Assert.Equal("Mary Banda", sale["CashierName"]);
+                Assert.Equal(2L, Count("SELECT COUNT(*) FROM SaleItems WHERE SaleId = " + sale["Id"]));
+                Assert.Equal(14m, Convert.ToDecimal(Scalar("SELECT CostPrice FROM SaleItems WHERE ProductId = 1")));
+                Assert.Equal(9L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
+                Assert.Equal(4L, Scalar("SELECT Stock FROM Products WHERE Id = 2"));
+                Assert.Equal("Total: ZMW 0.00", Ui.Get<Label>(form, "lblTotal").Text);
+                Assert.Equal(40.6m, ShiftManager.GetTotalCashSalesForCurrentShift());
+
+                captions = Ui.Answer(() => Ui.Click(form, "btnRefund_Click"), refund =>
+                {
+                    Ui.Fill(refund, ("txtReceiptNumber", sale["ReceiptNumber"].ToString()));
+                    Ui.Click(refund, "btnSearch_Click");
+                    var row = Ui.Get<DataGridView>(refund, "dgvItems").Rows.Cast<DataGridViewRow>().First(r => r.Cells["colProductName"].Value.Equals("Bread"));
+                    row.Cells["colSelect"].Value = true;
+                    Ui.Click(refund, "btnProcessRefund_Click");
+                }, Ui.Reply(DialogResult.Yes), Ui.Reply(DialogResult.OK));
+                Assert.Equal(new[] { "DORVADEX POS - Process Refund", "Confirm Refund", "Refund Complete" }, captions);
+                Assert.Equal(10L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
+                Assert.Equal(20m, Convert.ToDecimal(Scalar("SELECT RefundAmount FROM Refunds")));
+            }
+        }
+
+        [Fact]
+        public void RestaurantSale_WithATable_IsStoredForThatTable()
+        {
+            using (var form = Shown(new RestaurantMenuForm()))
+            {
+                Ui.Get<ComboBox>(form, "cmbTable").SelectedItem = "Table 3";
+                var menu = Ui.Get<FlowLayoutPanel>(form, "pnlFoodItems");
+                menu.Controls.OfType<Button>().First(b => b.Text == "Bakery").PerformClick();
+                var bread = menu.Controls.OfType<Panel>().First(p => p.Controls.OfType<Label>().Any(l => l.Text == "Bread"));
+                Ui.ClickControl(bread);
+                Ui.ClickControl(bread);
+                Assert.Equal("Total: ZMW 46.40", Ui.Get<Label>(form, "lblTotal").Text);
+
+                var captions = Ui.Answer(() => Ui.Click(form, "btnPayCash_Click"), Pay("50"));
+                Assert.Equal(new[] { "Payment", "Printer Not Configured", "Receipt" }, captions);
+            }
+
+            var sale = DatabaseHelper.GetDataTable("SELECT * FROM Sales").Rows[0];
+            Assert.Equal("Dine-in (Table 3)", sale["CustomerType"]);
+            Assert.Equal(46.4m, Convert.ToDecimal(sale["TotalAmount"]));
+            Assert.Equal(2L, Scalar("SELECT Quantity FROM SaleItems"));
+            Assert.Equal(8L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
+        }
+
+        [Fact]
+        public void HeldSale_IsSavedAndLoadedBack()
+        {
+            using (var form = Shown(new CashierDashboardForm()))
+            {
+                Scan(form, "7002");
+                Scan(form, "7002");
+                var captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), hold =>
+                {
+                    Ui.Fill(hold, ("txtHoldName", "Mr Zulu"));
+                    Ui.Click(hold, "btnOK_Click");
+                });
+                Assert.Equal(new[] { "Hold Sale", "Success" }, captions);
+                Assert.Equal("Total: ZMW 0.00", Ui.Get<Label>(form, "lblTotal").Text);
+                Assert.Equal(30m, Convert.ToDecimal(Scalar("SELECT TotalAmount FROM HeldSales WHERE HoldName = 'Mr Zulu'")));
+
+                captions = Ui.Answer(() => Ui.Click(form, "btnLoadHeld_Click"), load => Ui.Click(load, "btnOK_Click"));
+                Assert.Equal(new[] { "Load Held Sale" }, captions);
+                Assert.Equal("Total: ZMW 34.80", Ui.Get<Label>(form, "lblTotal").Text);
+                Assert.Equal(0L, Count("SELECT COUNT(*) FROM HeldSales"));
+            }
+        }
+    }
+}

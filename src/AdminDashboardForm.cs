@@ -196,6 +196,7 @@ namespace Point_of_sale
         {
             LoadDailyStats();
             LoadRecentActivity();
+            LoadTopProducts();
             LoadRecentUsers();
             DrawSalesChart();
         }
@@ -440,6 +441,46 @@ namespace Point_of_sale
             catch (Exception ex)
             {
                 lstRecentActivity.Items.Add("Error loading activity: " + ex.Message);
+            }
+        }
+
+        private void LoadTopProducts()
+        {
+            lstTopProducts.Items.Clear();
+
+            try
+            {
+                using (SQLiteConnection conn = DatabaseHelper.GetConnection())
+                {
+                    conn.Open();
+
+                    // Five products sold most over the last 7 days
+                    string query = @"SELECT si.ProductName, SUM(si.Quantity) as TotalSold, SUM(si.TotalPrice) as Revenue
+                                   FROM SaleItems si
+                                   JOIN Sales s ON si.SaleId = s.Id
+                                   WHERE s.SaleDate >= date('now', '-7 days')
+                                   GROUP BY si.ProductId, si.ProductName
+                                   ORDER BY TotalSold DESC, Revenue DESC
+                                   LIMIT 5";
+
+                    using (SQLiteCommand cmd = new SQLiteCommand(query, conn))
+                    using (SQLiteDataReader reader = cmd.ExecuteReader())
+                    {
+                        int rank = 1;
+                        while (reader.Read())
+                        {
+                            string product = reader["ProductName"].ToString() ?? "";
+                            int sold = Convert.ToInt32(reader["TotalSold"]);
+                            decimal revenue = Convert.ToDecimal(reader["Revenue"]);
+
+                            lstTopProducts.Items.Add($"{rank++}. {product} - {sold} sold - {CurrencyHelper.Format(revenue, true)}");
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                lstTopProducts.Items.Add("Error loading top products: " + ex.Message);
             }
         }
 

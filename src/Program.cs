@@ -19,6 +19,8 @@ namespace Point_of_sale
                 // Initialize Database First
                 DatabaseHelper.InitializeDatabase();
 
+                BackupManager.Instance.StartAutoBackup();
+
                 // Check if admin exists
                 if (AdminExists())
                 {

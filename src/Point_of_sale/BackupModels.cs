@@ -233,11 +233,31 @@ namespace Point_of_sale
                     using (var cmd = new SQLiteCommand(@"SELECT SettingValue FROM Settings WHERE SettingKey='BackupEnabled'", conn))
                     {
                         var result = cmd.ExecuteScalar();
-                        return result?.ToString() == "1";
+                        return result?.ToString() == "1" || string.Equals(result?.ToString(), "True", StringComparison.OrdinalIgnoreCase);
                     }
                 }
             }
             catch { return false; }
+        }
+
+        private System.Windows.Forms.Timer autoBackupTimer;
+
+        /// <summary>
+        /// Started with the program: an automatic backup every GetBackupInterval() hours while backups are enabled
+        /// </summary>
+        public void StartAutoBackup()
+        {
+            autoBackupTimer?.Dispose();
+            autoBackupTimer = new System.Windows.Forms.Timer { Interval = GetBackupInterval() * 3600000 };
+            autoBackupTimer.Tick += AutoBackupTimer_Tick;
+            autoBackupTimer.Start();
+        }
+
+        private async void AutoBackupTimer_Tick(object sender, EventArgs e)
+        {
+            autoBackupTimer.Interval = GetBackupInterval() * 3600000;
+            if (IsBackupEnabled())
+                await CreateBackupAsync("Automatic Backup");
         }
 
         public int GetBackupInterval()

@@ -250,6 +250,7 @@ namespace Point_of_sale
             this.btnAll.TabIndex = 0;
             this.btnAll.Text = "ALL";
             this.btnAll.UseVisualStyleBackColor = false;
+            this.btnAll.Click += new System.EventHandler(this.btnAll_Click);
             // 
             // panelOrderSummary
             // 

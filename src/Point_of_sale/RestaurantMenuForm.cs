@@ -78,6 +78,7 @@ namespace Point_of_sale
             {
                 MessageBox.Show("Error loading tax rate: " + ex.Message, "Debug Error");
             }
+            if (DatabaseHelper.GetSetting("TaxEnabled", "true").ToLower() != "true") this.currentTaxRate = 0;
         }
 
         private void LoadLogo()
@@ -430,6 +431,13 @@ namespace Point_of_sale
 
                 pnlFoodItems.Controls.Add(foodPanel);
             }
+        }
+
+        private void btnAll_Click(object sender, EventArgs e)
+        {
+            selectedCategory = "All Items";
+            currentMenuLevel = 2;
+            CreateFoodButtons();
         }
 
         private void btnBackToCategories_Click(object sender, EventArgs e)

@@ -525,10 +525,64 @@ namespace Point_of_sale
 
         private void btnImportSettings_Click(object sender, EventArgs e)
         {
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Settings files|*.xml|All files|*.*", Title = "Import Settings" })
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                    ImportSettings(dialog.FileName);
+            }
+        }
+
+        private void ImportSettings(string fileName)
+        {
+            try
+            {
+                var table = new System.Data.DataTable();
+                table.ReadXml(fileName);
+                if (!table.Columns.Contains("SettingKey") || !table.Columns.Contains("SettingValue") || table.Rows.Count == 0)
+                {
+                    MessageBox.Show("The file holds no settings.", "Import Settings", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+                using (SQLiteConnection conn = DatabaseHelper.GetConnection())
+                {
+                    conn.Open();
+                    foreach (System.Data.DataRow row in table.Rows)
+                        SaveSetting(conn, row["SettingKey"].ToString(), row["SettingValue"].ToString());
+                }
+
+                LoadSettings();
+                ReceiptPrinter.Instance.LoadBusinessInfo();
+                MessageBox.Show($"{table.Rows.Count} settings imported.", "Import Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show($"Error importing settings: {ex.Message}", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void btnExportSettings_Click(object sender, EventArgs e)
         {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Settings files|*.xml", FileName = "DORVADEX_POS_Settings.xml", Title = "Export Settings" })
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                    ExportSettings(dialog.FileName);
+            }
+        }
+
+        private void ExportSettings(string fileName)
+        {
+            try
+            {
+                var table = DatabaseHelper.GetDataTable("SELECT SettingKey, SettingValue FROM Settings ORDER BY SettingKey");
+                table.TableName = "Setting";
+                table.WriteXml(fileName, System.Data.XmlWriteMode.WriteSchema);
+                MessageBox.Show($"{table.Rows.Count} settings exported to {fileName}", "Export Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show($"Error exporting settings: {ex.Message}", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void chkScreenTimeout_CheckedChanged(object sender, EventArgs e)

@@ -152,6 +152,7 @@ namespace Point_of_sale
                 }
             }
             catch (Exception) { }
+            if (DatabaseHelper.GetSetting("TaxEnabled", "true").ToLower() != "true") currentTaxRate = 0;
         }
 
         private void CashierDashboardForm_KeyDown(object sender, KeyEventArgs e)

@@ -15,21 +15,24 @@ namespace Point_of_sale.Tests
     {
         public static string PdfFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 
+        /// <summary>The text of the first page with text that the print action lands in the PDF folder</summary>
         public static string PrintedText(Action print)
         {
-            var start = DateTime.Now.AddSeconds(-1);
+            var start = DateTime.Now;
             print();
             for (int i = 0; i < 60; i++)
             {
                 Thread.Sleep(500);
-                var file = Directory.Exists(PdfFolder) ? Directory.GetFiles(PdfFolder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
-                if (file == null) continue;
-                Thread.Sleep(1000);
-                var run = Process.Start(new ProcessStartInfo("pdftotext", $"-layout \"{file}\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                string text = run.StandardOutput.ReadToEnd();
-                run.WaitForExit();
-                File.Delete(file);
-                return text;
+                if (!Directory.Exists(PdfFolder)) continue;
+                foreach (var file in Directory.GetFiles(PdfFolder, "*.pdf").Where(f => File.GetLastWriteTime(f) >= start))
+                {
+                    Thread.Sleep(1000);
+                    var run = Process.Start(new ProcessStartInfo("pdftotext", $"-layout \"{file}\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                    string text = run.StandardOutput.ReadToEnd();
+                    run.WaitForExit();
+                    File.Delete(file);
+                    if (text.Trim().Length > 0) return text;
+                }
             }
             throw new TimeoutException("Nothing was printed to " + PdfFolder);
         }

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Point_of_sale.Tests
+{
+    public class OtherScreenTests : DatabaseTest
+    {
+        public OtherScreenTests()
+        {
+            UserSession.Login(1, "admin", "Grace Mulenga", "Admin");
+        }
+
+        private static T Shown<T>(T form) where T : Form
+        {
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void PurchaseEntry_AddsStockSetsTheCostAndLogsIt()
+        {
+            Sql("INSERT INTO Products (Id, Name, Price, CostPrice, Stock) VALUES (1, 'Cooking Oil 2L', 95, 60, 3)");
+            using (var form = Shown(new PurchaseEntryForm()))
+            {
+                Assert.Single(Ui.Answer(() => Ui.Click(form, "btnSave_Click")));   // nothing to save yet
+                Ui.Get<ComboBox>(form, "cmbProducts").SelectedIndex = 0;
+                Ui.Get<NumericUpDown>(form, "numQuantity").Value = 12;
+                Ui.Fill(form, ("txtUnitCost", "62.50"), ("txtSupplier", "Zambia Sugar Distributors"));
+                Ui.Click(form, "btnAddItem_Click");
+                Ui.Answer(() => Ui.Click(form, "btnSave_Click"));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+
+            Assert.Equal(15L, Scalar("SELECT Stock FROM Products"));
+            Assert.Equal(62.5m, Convert.ToDecimal(Scalar("SELECT CostPrice FROM Products")));
+            Assert.Equal(750m, Convert.ToDecimal(Scalar("SELECT TotalCost FROM Purchases WHERE Supplier = 'Zambia Sugar Distributors'")));
+            var log = DatabaseHelper.GetDataTable("SELECT * FROM InventoryLog").Rows[0];
+            Assert.Equal("Purchase", log["AdjustmentType"]);
+            Assert.Equal(3L, log["OldStock"]);
+            Assert.Equal(15L, log["NewStock"]);
+        }
+
+        [Fact]
+        public void SalesReport_ShowsNetSalesFiltersAndExportsCsv()
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            Sql($@"INSERT INTO Sales (Id, SaleDate, TotalAmount, PaymentMethod, CashierName, ReceiptNumber, CustomerType) VALUES
+                   (1, '{today} 09:00:00', 1250.5, 'Cash', 'Mary', 'RCP1', 'Walk-in'), (2, '{today} 10:00:00', 80, 'Mobile Money (MTN)', 'John', 'RCP2', 'Walk-in')");
+            Sql("INSERT INTO SaleItems (SaleId, ProductName, Quantity, UnitPrice, CostPrice, TotalPrice) VALUES (1, 'Mealie Meal', 5, 250.1, 200, 1250.5), (2, 'Airtime', 1, 80, 75, 80)");
+            Sql($"INSERT INTO Refunds (OriginalSaleId, RefundDate, RefundAmount) VALUES (1, '{today} 11:00:00', 250.1)");
+
+            using (var form = Shown(new SalesManagementForm()))
+            {
+                var grid = Ui.Get<DataGridView>(form, "dgvSales");
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal("Refunds: ZMW 250.10", Ui.Get<Label>(form, "lblTotalRefunds").Text);
+                Assert.Equal("Today: ZMW 1,080.40", Ui.Get<Label>(form, "lblTodaySales").Text);
+
+                string file = Path.Combine(Home, "sales.csv");
+                Ui.Call(form, "ExportSalesToCSV", file);
+                var lines = File.ReadAllLines(file);
+                Assert.Contains(lines, l => l.StartsWith("RCP1,") && l.Contains(",1250.50,250.10,1000.40,\"Mealie Mealx5\""));
+
+                Ui.Fill(form, ("txtSearch", "john"));
+                Assert.Equal(new object[] { "RCP2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ReceiptNumber"].Value));
+            }
+        }
+
+        [Fact]
+        public void Settings_SavedThenResetToTheDefaults()
+        {
+            using (var form = Shown(new SettingsForm()))
+            {
+                Ui.Fill(form, ("txtBusinessName", "Chipata Traders"), ("txtBusinessPhone", "0966000000"), ("txtBackupPath", ""));
+                Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnSave_Click")));
+                Ui.Fill(form, ("txtBackupPath", Path.Combine(Home, "backups")));
+                Ui.Get<CheckBox>(form, "chkTaxEnabled").Checked = false;
+                Assert.Equal(new[] { "Success" }, Ui.Answer(() => Ui.Click(form, "btnSave_Click")));
+                Assert.Equal("Chipata Traders", DatabaseHelper.GetSetting("BusinessName"));
+                Assert.Equal("False", DatabaseHelper.GetSetting("TaxEnabled"));
+                Assert.True(Directory.Exists(Path.Combine(Home, "backups")));
+
+                Ui.Answer(() => Ui.Click(form, "btnReset_Click"), Ui.Reply(DialogResult.Yes));
+                Assert.Equal(new[] { "BusinessType" }, DatabaseHelper.GetDataTable("SELECT SettingKey FROM Settings").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+                Assert.True(Ui.Get<CheckBox>(form, "chkTaxEnabled").Checked);
+            }
+        }
+
+        [Fact]
+        public void CashDrawer_OpensSimulatedOrByAPrinterKickAndReportsFailures()
+        {
+            Assert.False(CashDrawerHelper.OpenDrawer(false));
+            Sql("INSERT INTO Settings VALUES ('CashDrawerEnabled', '1')");
+            Assert.Equal(new[] { "Cash Drawer - Simulation" }, Ui.Answer(() => Assert.True(CashDrawerHelper.OpenDrawer(true))));
+
+            Sql("INSERT INTO Settings VALUES ('CashDrawerMethod', 'Printer'), ('CashDrawerPrinter', 'ReceiptPDF')");
+            Assert.True(CashDrawerHelper.OpenDrawer(false));
+            Sql("UPDATE Settings SET SettingValue = 'NoSuchPrinter' WHERE SettingKey = 'CashDrawerPrinter'");
+            Assert.Equal(new[] { "Cash Drawer Error" }, Ui.Answer(() => Assert.False(CashDrawerHelper.OpenDrawer(false))));
+
+            Sql("UPDATE Settings SET SettingValue = 'Serial' WHERE SettingKey = 'CashDrawerMethod'");
+            Assert.Equal(new[] { "Cash Drawer" }, Ui.Answer(() => Assert.False(CashDrawerHelper.OpenDrawer(false))));
+        }
+    }
+}

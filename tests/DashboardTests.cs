@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Point_of_sale.Tests
+{
+    public class DashboardTests : DatabaseTest
+    {
+        [Fact]
+        public void EverySidebarAndQuickActionButton_OpensItsScreen()
+        {
+            UserSession.Login(1, "admin", "Grace Mulenga", "Admin");
+            var screens = new Dictionary<string, Type>
+            {
+                ["btnUsers_Click"] = typeof(UsersManagementForm), ["btnQuickUser_Click"] = typeof(UsersManagementForm),
+                ["btnProducts_Click"] = typeof(ProductManagementForm), ["btnQuickProduct_Click"] = typeof(ProductManagementForm),
+                ["btnCategories_Click"] = typeof(CategoryManagementForm), ["btnInventory_Click"] = typeof(InventoryManagementForm),
+                ["btnReports_Click"] = typeof(SalesManagementForm), ["btnPurchases_Click"] = typeof(PurchaseReportForm),
+                ["btnShiftReports_Click"] = typeof(ShiftReportForm), ["btnSettings_Click"] = typeof(SettingsForm),
+                ["btnBackup_Click"] = typeof(BackupManagementForm), ["btnRecordPurchase_Click"] = typeof(PurchaseEntryForm),
+                ["btnQuickRefund_Click"] = typeof(RefundForm), ["btnQuickSale_Click"] = typeof(OpenShiftForm), ["btnPOS_Click"] = typeof(OpenShiftForm)
+            };
+
+            using (var dashboard = new AdminDashboardForm())
+            {
+                dashboard.Show();
+                foreach (var screen in screens)
+                {
+                    Type opened = null;
+                    Ui.Answer(() => Ui.Click(dashboard, screen.Key), f => { opened = f.GetType(); f.Close(); });
+                    Assert.True(screen.Value == opened, screen.Key + " opened " + opened);
+                }
+
+                Ui.Click(dashboard, "btnPromotions_Click");
+                Assert.IsType<PromotionManagementForm>(Ui.Get<Panel>(dashboard, "panelMain").Controls.Cast<Control>().Single());
+            }
+        }
+    }
+}

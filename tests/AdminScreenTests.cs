@@ -14,13 +14,6 @@ namespace Point_of_sale.Tests
             UserSession.Login(1, "admin", "Grace Mulenga", "Admin");
         }
 
-        private static T Shown<T>(T form) where T : Form
-        {
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         [Fact]
         public void Users_AddedWithAHashAndEditedWithoutLosingThePassword()
         {

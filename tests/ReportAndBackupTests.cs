@@ -8,13 +8,6 @@ namespace Point_of_sale.Tests
 {
     public class ReportAndBackupTests : DatabaseTest
     {
-        private static T Shown<T>(T form) where T : Form
-        {
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         [Fact]
         public void PurchaseReport_ListsThePeriodsPurchasesWithTheirItems()
         {

@@ -14,13 +14,6 @@ namespace Point_of_sale.Tests
             Sql("INSERT INTO Products (Id, Name, Barcode, Price, CostPrice, Stock, Category) VALUES (1, 'Bread', '7001', 20, 14, 10, 'Bakery'), (2, 'Milk 1L', '7002', 15, 11, 5, 'Dairy')");
         }
 
-        private static T Shown<T>(T form) where T : Form
-        {
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         private static void Scan(CashierDashboardForm form, string barcode)
         {
             Ui.Get<TextBox>(form, "txtBarcode").Text = barcode;

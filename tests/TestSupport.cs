@@ -27,6 +27,13 @@ namespace Point_of_sale.Tests
             DatabaseHelper.InitializeDatabase();
         }
 
+        protected static T Shown<T>(T form) where T : Form
+        {
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
         protected static void Sql(string sql) => DatabaseHelper.ExecuteNonQuery(sql);
 
         protected static object Scalar(string sql)

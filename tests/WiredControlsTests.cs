@@ -12,13 +12,6 @@ namespace Point_of_sale.Tests
     /// </summary>
     public class WiredControlsTests : DatabaseTest
     {
-        private static T Shown<T>(T form) where T : Form
-        {
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         [Fact]
         public void SettingsExportedAndImportedIntoAnEmptyDatabase_AreTheSame()
         {

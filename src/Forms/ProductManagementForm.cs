@@ -145,22 +145,7 @@ namespace Point_of_sale
             };
         }
 
-        private void btnAdd_Click(object sender, EventArgs e)
-        {
-            var product = ReadProduct();
-            if (product == null) return;
-            try
-            {
-                DatabaseHelper.AddProduct(product);
-                LoadProducts();
-                btnNew_Click(sender, e);
-                MessageBox.Show("Product added successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Error adding product: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-        }
+        private void btnAdd_Click(object sender, EventArgs e) => SaveProduct(DatabaseHelper.AddProduct, "added");
 
         private void btnUpdate_Click(object sender, EventArgs e)
         {
@@ -169,18 +154,23 @@ namespace Point_of_sale
                 MessageBox.Show("Please select a product to edit.", "No Product Selected", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+            SaveProduct(DatabaseHelper.UpdateProduct, "updated");
+        }
+
+        private void SaveProduct(Action<Product> save, string done)
+        {
             var product = ReadProduct();
             if (product == null) return;
             try
             {
-                DatabaseHelper.UpdateProduct(product);
+                save(product);
                 LoadProducts();
-                btnNew_Click(sender, e);
-                MessageBox.Show("Product updated successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                btnNew_Click(this, EventArgs.Empty);
+                MessageBox.Show($"Product {done} successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Error updating product: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error saving product: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -662,7 +662,7 @@ namespace Point_of_sale
         /// <summary>
         /// Execute query and return DataTable
         /// </summary>
-        public static System.Data.DataTable GetDataTable(string sql)
+        public static System.Data.DataTable GetDataTable(string sql, params (string Name, object Value)[] parameters)
         {
             using (var conn = GetConnection())
             {
@@ -670,6 +670,7 @@ namespace Point_of_sale
                 using (var cmd = new SQLiteCommand(sql, conn))
                 using (var adapter = new SQLiteDataAdapter(cmd))
                 {
+                    foreach (var (name, value) in parameters) cmd.Parameters.AddWithValue(name, value);
                     var dt = new System.Data.DataTable();
                     adapter.Fill(dt);
                     return dt;

@@ -46,19 +46,8 @@ namespace Point_of_sale
         {
             try
             {
-                using (var conn = DatabaseHelper.GetConnection())
-                {
-                    conn.Open();
-                    using (var cmd = new SQLiteCommand(@"SELECT Id, Name, Barcode, Category, Price, CostPrice, TaxRate, Stock, Description, Components, ImageName
-                                   FROM Products WHERE Name LIKE @Search OR Barcode LIKE @Search ORDER BY Name", conn))
-                    using (var adapter = new SQLiteDataAdapter(cmd))
-                    {
-                        cmd.Parameters.AddWithValue("@Search", "%" + txtSearch.Text.Trim() + "%");
-                        var table = new DataTable();
-                        adapter.Fill(table);
-                        dgvProducts.DataSource = table;
-                    }
-                }
+                dgvProducts.DataSource = DatabaseHelper.GetDataTable(@"SELECT Id, Name, Barcode, Category, Price, CostPrice, TaxRate, Stock, Description, Components, ImageName
+                    FROM Products WHERE Name LIKE @Search OR Barcode LIKE @Search ORDER BY Name", ("@Search", "%" + txtSearch.Text.Trim() + "%"));
             }
             catch (Exception ex)
             {

@@ -103,10 +103,10 @@ namespace Point_of_sale
                 }
 
                 conditions.Clear();
-                foreach (DataRow row in Rows(conn, "SELECT * FROM PromotionConditions WHERE PromotionId = @Id"))
+                foreach (DataRow row in DatabaseHelper.GetDataTable("SELECT * FROM PromotionConditions WHERE PromotionId = @Id", ("@Id", selectedPromotionId.Value)).Rows)
                     conditions.Add(new PromotionCondition { ConditionType = row["ConditionType"].ToString(), Operator = row["Operator"].ToString(), Value = row["Value"].ToString() });
                 rewards.Clear();
-                foreach (DataRow row in Rows(conn, "SELECT * FROM PromotionRewards WHERE PromotionId = @Id"))
+                foreach (DataRow row in DatabaseHelper.GetDataTable("SELECT * FROM PromotionRewards WHERE PromotionId = @Id", ("@Id", selectedPromotionId.Value)).Rows)
                     rewards.Add(new PromotionReward
                     {
                         RewardType = row["RewardType"].ToString(),
@@ -114,18 +114,6 @@ namespace Point_of_sale
                         AppliesTo = row["AppliesTo"].ToString(),
                         TargetId = row["TargetId"] == DBNull.Value ? null : (int?)Convert.ToInt32(row["TargetId"])
                     });
-            }
-        }
-
-        private DataRowCollection Rows(SQLiteConnection conn, string sql)
-        {
-            using (var cmd = new SQLiteCommand(sql, conn))
-            using (var adapter = new SQLiteDataAdapter(cmd))
-            {
-                cmd.Parameters.AddWithValue("@Id", selectedPromotionId ?? 0);
-                var table = new DataTable();
-                adapter.Fill(table);
-                return table.Rows;
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SQLite;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -24,27 +23,11 @@ namespace Point_of_sale
             LoadPurchases();
         }
 
-        private DataTable Query(string sql, params (string Name, object Value)[] parameters)
-        {
-            using (var conn = DatabaseHelper.GetConnection())
-            {
-                conn.Open();
-                using (var cmd = new SQLiteCommand(sql, conn))
-                using (var adapter = new SQLiteDataAdapter(cmd))
-                {
-                    foreach (var (name, value) in parameters) cmd.Parameters.AddWithValue(name, value);
-                    var table = new DataTable();
-                    adapter.Fill(table);
-                    return table;
-                }
-            }
-        }
-
         private void LoadPurchases()
         {
             try
             {
-                var table = Query(@"SELECT Id, Supplier, PurchaseDate AS Date, TotalCost AS [Total Cost], Status, Notes FROM Purchases
+                var table = DatabaseHelper.GetDataTable(@"SELECT Id, Supplier, PurchaseDate AS Date, TotalCost AS [Total Cost], Status, Notes FROM Purchases
                                     WHERE substr(PurchaseDate, 1, 10) BETWEEN @From AND @To ORDER BY PurchaseDate DESC, Id DESC",
                     ("@From", dtpFrom.Value.ToString("yyyy-MM-dd")), ("@To", dtpTo.Value.ToString("yyyy-MM-dd")));
                 dgvPurchases.DataSource = table;
@@ -61,7 +44,7 @@ namespace Point_of_sale
         private void LoadItems()
         {
             int purchaseId = dgvPurchases.CurrentRow?.DataBoundItem is DataRowView row ? Convert.ToInt32(row["Id"]) : 0;
-            dgvItems.DataSource = Query(@"SELECT ProductName AS Product, Quantity, UnitCost AS [Unit Cost], TotalCost AS Total
+            dgvItems.DataSource = DatabaseHelper.GetDataTable(@"SELECT ProductName AS Product, Quantity, UnitCost AS [Unit Cost], TotalCost AS Total
                                           FROM PurchaseItems WHERE PurchaseId = @Id", ("@Id", purchaseId));
         }
 

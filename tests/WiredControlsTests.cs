@@ -59,7 +59,8 @@ namespace Point_of_sale.Tests
 
             Sql("UPDATE Settings SET SettingValue = 'True' WHERE SettingKey = 'BackupEnabled'");
             Ui.Call(BackupManager.Instance, "AutoBackupTimer_Tick", timer, EventArgs.Empty);
-            Ui.PumpUntil(() => Count("SELECT COUNT(*) FROM sqlite_master WHERE name = 'BackupLog'") == 1);
+            Ui.PumpUntil(() => Count("SELECT COUNT(*) FROM sqlite_master WHERE name = 'BackupLog'") == 1
+                && Count("SELECT COUNT(*) FROM BackupLog") == 1);
             var log = DatabaseHelper.GetDataTable("SELECT * FROM BackupLog").Rows[0];
             Assert.Equal("Automatic Backup", log["Description"]);
             Assert.True(File.Exists(Path.Combine(Home, "backups", log["FileName"].ToString())));

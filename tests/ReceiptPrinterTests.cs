@@ -30,8 +30,9 @@ namespace Point_of_sale.Tests
                     var run = Process.Start(new ProcessStartInfo("pdftotext", $"-layout \"{file}\" -") { UseShellExecute = false, RedirectStandardOutput = true });
                     string text = run.StandardOutput.ReadToEnd();
                     run.WaitForExit();
+                    if (text.Trim().Length == 0) continue; // blank page, or still being written
                     File.Delete(file);
-                    if (text.Trim().Length > 0) return text;
+                    return text;
                 }
             }
             throw new TimeoutException("Nothing was printed to " + PdfFolder);

@@ -690,9 +690,11 @@ namespace Point_of_sale
 
                 if (!hasOpenShift)
                 {
-                    OpenShiftForm openShift = new OpenShiftForm(UserSession.UserId, UserSession.GetDisplayName());
-                    if (openShift.ShowDialog() != DialogResult.OK)
-                        return null; // user cancelled
+                    using (OpenShiftForm openShift = new OpenShiftForm(UserSession.UserId, UserSession.GetDisplayName()))
+                    {
+                        if (openShift.ShowDialog() != DialogResult.OK)
+                            return null; // user cancelled
+                    }
                 }
 
                 if (businessType == "Restaurant")
@@ -717,62 +719,82 @@ namespace Point_of_sale
 
         private void btnQuickUser_Click(object sender, EventArgs e)
         {
-            UsersManagementForm usersForm = new UsersManagementForm();
-            usersForm.ShowDialog();
+            using (UsersManagementForm usersForm = new UsersManagementForm())
+            {
+                usersForm.ShowDialog();
+            }
         }
 
         private void btnQuickProduct_Click(object sender, EventArgs e)
         {
-            ProductManagementForm productForm = new ProductManagementForm();
-            productForm.ShowDialog();
+            using (ProductManagementForm productForm = new ProductManagementForm())
+            {
+                productForm.ShowDialog();
+            }
         }
 
         private void btnUsers_Click(object sender, EventArgs e)
         {
-            UsersManagementForm usersForm = new UsersManagementForm();
-            usersForm.ShowDialog();
+            using (UsersManagementForm usersForm = new UsersManagementForm())
+            {
+                usersForm.ShowDialog();
+            }
         }
 
         private void btnProducts_Click(object sender, EventArgs e)
         {
-            ProductManagementForm productForm = new ProductManagementForm();
-            productForm.ShowDialog();
+            using (ProductManagementForm productForm = new ProductManagementForm())
+            {
+                productForm.ShowDialog();
+            }
         }
 
         private void btnCategories_Click(object sender, EventArgs e)
         {
-            CategoryManagementForm catForm = new CategoryManagementForm();
-            catForm.ShowDialog();
+            using (CategoryManagementForm catForm = new CategoryManagementForm())
+            {
+                catForm.ShowDialog();
+            }
             LoadDashboardData(); // Refresh category info
         }
         private void btnInventory_Click(object sender, EventArgs e)
         {
-            InventoryManagementForm invForm = new InventoryManagementForm();
-            invForm.ShowDialog();
+            using (InventoryManagementForm invForm = new InventoryManagementForm())
+            {
+                invForm.ShowDialog();
+            }
         }
 
         private void btnReports_Click(object sender, EventArgs e)
         {
-            SalesManagementForm salesForm = new SalesManagementForm();
-            salesForm.ShowDialog();
+            using (SalesManagementForm salesForm = new SalesManagementForm())
+            {
+                salesForm.ShowDialog();
+            }
         }
 
         private void btnPurchases_Click(object sender, EventArgs e)
         {
-            PurchaseReportForm purForm = new PurchaseReportForm();
-            purForm.ShowDialog();
+            using (PurchaseReportForm purForm = new PurchaseReportForm())
+            {
+                purForm.ShowDialog();
+            }
         }
 
         private void btnShiftReports_Click(object sender, EventArgs e)
         {
-            ShiftReportForm shiftForm = new ShiftReportForm();
-            shiftForm.ShowDialog();
+            using (ShiftReportForm shiftForm = new ShiftReportForm())
+            {
+                shiftForm.ShowDialog();
+            }
         }
 
         private void btnSettings_Click(object sender, EventArgs e)
         {
-            SettingsForm settingsForm = new SettingsForm(null);
-            settingsForm.ShowDialog();
+            using (SettingsForm settingsForm = new SettingsForm(null))
+            {
+                settingsForm.ShowDialog();
+            }
         }
 
         private void btnPromotions_Click(object sender, EventArgs e)
@@ -787,8 +809,10 @@ namespace Point_of_sale
 
         private void btnBackup_Click(object sender, EventArgs e)
         {
-            BackupManagementForm backupForm = new BackupManagementForm();
-            backupForm.ShowDialog();
+            using (BackupManagementForm backupForm = new BackupManagementForm())
+            {
+                backupForm.ShowDialog();
+            }
         }
 
         private void AdminDashboardForm_Load(object sender, EventArgs e)
@@ -809,10 +833,12 @@ namespace Point_of_sale
 
         private void btnRecordPurchase_Click(object sender, EventArgs e)
         {
-            var purchaseForm = new PurchaseEntryForm();
-            if (purchaseForm.ShowDialog() == DialogResult.OK)
+            using (var purchaseForm = new PurchaseEntryForm())
             {
-                LoadDashboardData();
+                if (purchaseForm.ShowDialog() == DialogResult.OK)
+                {
+                    LoadDashboardData();
+                }
             }
         }
 

@@ -29,9 +29,14 @@ namespace Point_of_sale.Tests
                 foreach (var screen in screens)
                 {
                     Type opened = null;
-                    Ui.Answer(() => Ui.Click(dashboard, screen.Key), f => { opened = f.GetType(); f.Close(); });
+                    // each screen shows a message, as its own checks do, and the screen owns that message box
+                    Ui.Answer(() => Ui.Click(dashboard, screen.Key), f => { opened = f.GetType(); Ui.Answer(() => MessageBox.Show(f, "Saved")); f.Close(); });
                     Assert.True(screen.Value == opened, screen.Key + " opened " + opened);
                 }
+
+                // under Mono a screen nobody disposed lays itself out from its finalizer, with its fonts already finalized
+                GC.Collect(); GC.WaitForPendingFinalizers();
+                GC.Collect(); GC.WaitForPendingFinalizers();
 
                 Ui.Click(dashboard, "btnPromotions_Click");
                 Assert.IsType<PromotionManagementForm>(Ui.Get<Panel>(dashboard, "panelMain").Controls.Cast<Control>().Single());

@@ -812,7 +812,7 @@ namespace Point_of_sale
         {
             if (MessageBox.Show("Are you sure you want to logout?", "Logout", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                if (ShiftManager.CurrentShift != null) new CloseShiftForm().ShowDialog();
+                if (ShiftManager.CurrentShift != null) using (var closeShift = new CloseShiftForm()) closeShift.ShowDialog();
                 UserSession.Logout();
                 this.Hide();
                 var loginForm = new PosLoginForm();
@@ -852,40 +852,44 @@ namespace Point_of_sale
 
             decimal total = decimal.Parse(lblTotal.Text.Replace("Total: ", "").Replace("ZMW", "").Replace(" ", "").Trim(), System.Globalization.CultureInfo.InvariantCulture);
 
-            PaymentForm paymentForm = new PaymentForm(total, paymentMethod);
-            if (paymentForm.ShowDialog() == DialogResult.OK)
+            using (PaymentForm paymentForm = new PaymentForm(total, paymentMethod))
             {
-                decimal receivedAmount = paymentForm.ReceivedAmount;
-                decimal change = receivedAmount - total;
-
-                string receiptNumber = $"RCP{DateTime.Now:yyyyMMddHHmmss}";
-
-                // Auto-open drawer for Cash payments if enabled and hardware connection exists
-                if (paymentMethod.Equals("Cash", StringComparison.OrdinalIgnoreCase) && CashDrawerHelper.ShouldOpenOnCashPayment())
+                if (paymentForm.ShowDialog() == DialogResult.OK)
                 {
-                    CashDrawerHelper.OpenDrawer(true); // true for auto-payment (silent)
+                    decimal receivedAmount = paymentForm.ReceivedAmount;
+                    decimal change = receivedAmount - total;
+
+                    string receiptNumber = $"RCP{DateTime.Now:yyyyMMddHHmmss}";
+
+                    // Auto-open drawer for Cash payments if enabled and hardware connection exists
+                    if (paymentMethod.Equals("Cash", StringComparison.OrdinalIgnoreCase) && CashDrawerHelper.ShouldOpenOnCashPayment())
+                    {
+                        CashDrawerHelper.OpenDrawer(true); // true for auto-payment (silent)
+                    }
+
+                    // Extract discount amount from UI string
+                    decimal discountAmount = 0;
+                    if (lblDiscount.Visible)
+                    {
+                        string discStr = lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim();
+                        discountAmount = decimal.Parse(discStr, System.Globalization.CultureInfo.InvariantCulture);
+                    }
+
+                    SaveSaleToDb(paymentMethod, total, receiptNumber, discountAmount);
+
+                    // Extract vars for printing from UI state
+                    decimal subtotal = decimal.Parse(lblSubtotal.Text.Split(':')[1].Replace("ZMW", "").Trim(), System.Globalization.CultureInfo.InvariantCulture);
+                    decimal tax = decimal.Parse(lblTax.Text.Split(':')[1].Replace("ZMW", "").Trim(), System.Globalization.CultureInfo.InvariantCulture);
+
+                    ReceiptPrinter.Instance.PrintReceipt(currentOrder, receiptNumber, paymentMethod, subtotal, tax, total, receivedAmount, change, discountAmount, selectedTable);
+
+                    using (ReceiptForm receiptForm = new ReceiptForm(GenerateReceipt(paymentMethod, receivedAmount, change, receiptNumber)))
+                    {
+                        receiptForm.ShowDialog();
+                    }
+                    currentOrder.Clear();
+                    UpdateOrderDisplay();
                 }
-
-                // Extract discount amount from UI string
-                decimal discountAmount = 0;
-                if (lblDiscount.Visible)
-                {
-                    string discStr = lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim();
-                    discountAmount = decimal.Parse(discStr, System.Globalization.CultureInfo.InvariantCulture);
-                }
-
-                SaveSaleToDb(paymentMethod, total, receiptNumber, discountAmount);
-
-                // Extract vars for printing from UI state
-                decimal subtotal = decimal.Parse(lblSubtotal.Text.Split(':')[1].Replace("ZMW", "").Trim(), System.Globalization.CultureInfo.InvariantCulture);
-                decimal tax = decimal.Parse(lblTax.Text.Split(':')[1].Replace("ZMW", "").Trim(), System.Globalization.CultureInfo.InvariantCulture);
-
-                ReceiptPrinter.Instance.PrintReceipt(currentOrder, receiptNumber, paymentMethod, subtotal, tax, total, receivedAmount, change, discountAmount, selectedTable);
-
-                ReceiptForm receiptForm = new ReceiptForm(GenerateReceipt(paymentMethod, receivedAmount, change, receiptNumber));
-                receiptForm.ShowDialog();
-                currentOrder.Clear();
-                UpdateOrderDisplay();
             }
         }
 

@@ -887,15 +887,17 @@ namespace Point_of_sale
                 return;
             }
 
-            PaymentForm paymentForm = new PaymentForm(decimal.Parse(lblTotal.Text.Replace("Total: ", "").Replace("ZMW", "").Replace(" ", "").Trim()), "Cash");
-            if (paymentForm.ShowDialog() == DialogResult.OK)
+            using (PaymentForm paymentForm = new PaymentForm(decimal.Parse(lblTotal.Text.Replace("Total: ", "").Replace("ZMW", "").Replace(" ", "").Trim()), "Cash"))
             {
-                decimal discountAmount = 0;
-                if (lblDiscount.Visible)
+                if (paymentForm.ShowDialog() == DialogResult.OK)
                 {
-                    decimal.TryParse(lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out discountAmount);
+                    decimal discountAmount = 0;
+                    if (lblDiscount.Visible)
+                    {
+                        decimal.TryParse(lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out discountAmount);
+                    }
+                    ProcessPayment("Cash", paymentForm.ReceivedAmount, discountAmount);
                 }
-                ProcessPayment("Cash", paymentForm.ReceivedAmount, discountAmount);
             }
         }
 
@@ -914,15 +916,17 @@ namespace Point_of_sale
                     string provider = dialog.SelectedProvider;
                     decimal totalAmount = decimal.Parse(lblTotal.Text.Replace("Total: ", "").Replace("ZMW", "").Replace(" ", "").Trim(), CultureInfo.InvariantCulture);
                     
-                    PaymentForm paymentForm = new PaymentForm(totalAmount, "Mobile (" + provider + ")");
-                    if (paymentForm.ShowDialog() == DialogResult.OK)
+                    using (PaymentForm paymentForm = new PaymentForm(totalAmount, "Mobile (" + provider + ")"))
                     {
-                        decimal discountAmount = 0;
-                        if (lblDiscount.Visible)
+                        if (paymentForm.ShowDialog() == DialogResult.OK)
                         {
-                            decimal.TryParse(lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out discountAmount);
+                            decimal discountAmount = 0;
+                            if (lblDiscount.Visible)
+                            {
+                                decimal.TryParse(lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out discountAmount);
+                            }
+                            ProcessPayment("Mobile Money (" + provider + ")", totalAmount, discountAmount);
                         }
-                        ProcessPayment("Mobile Money (" + provider + ")", totalAmount, discountAmount);
                     }
                 }
             }
@@ -938,15 +942,17 @@ namespace Point_of_sale
 
             decimal totalAmount = decimal.Parse(lblTotal.Text.Replace("Total: ", "").Replace("ZMW", "").Replace(" ", "").Trim(), CultureInfo.InvariantCulture);
             
-            PaymentForm paymentForm = new PaymentForm(totalAmount, "Card");
-            if (paymentForm.ShowDialog() == DialogResult.OK)
+            using (PaymentForm paymentForm = new PaymentForm(totalAmount, "Card"))
             {
-                decimal discountAmount = 0;
-                if (lblDiscount.Visible)
+                if (paymentForm.ShowDialog() == DialogResult.OK)
                 {
-                    decimal.TryParse(lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out discountAmount);
+                    decimal discountAmount = 0;
+                    if (lblDiscount.Visible)
+                    {
+                        decimal.TryParse(lblDiscount.Text.Replace("Discount: -", "").Replace("ZMW", "").Replace(" ", "").Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out discountAmount);
+                    }
+                    ProcessPayment("Card", totalAmount, discountAmount);
                 }
-                ProcessPayment("Card", totalAmount, discountAmount);
             }
         }
 
@@ -1147,7 +1153,7 @@ namespace Point_of_sale
 
             if (result == DialogResult.Yes)
             {
-                if (ShiftManager.CurrentShift != null) new CloseShiftForm().ShowDialog();
+                if (ShiftManager.CurrentShift != null) using (var closeShift = new CloseShiftForm()) closeShift.ShowDialog();
                 UserSession.Logout();
                 this.Hide();
 

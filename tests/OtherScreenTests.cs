@@ -58,6 +58,15 @@ namespace Point_of_sale.Tests
                 var lines = File.ReadAllLines(file);
                 Assert.Contains(lines, l => l.StartsWith("RCP1,") && l.Contains(",1250.50,250.10,1000.40,\"Mealie Mealx5\""));
 
+                // the sale screens store "Mobile Money (MTN)"; the filter offers "Mobile Money"
+                var method = Ui.Get<ComboBox>(form, "cmbPaymentMethod");
+                foreach (var (filter, receipt) in new[] { ("Mobile Money", "RCP2"), ("Cash", "RCP1") })
+                {
+                    method.SelectedItem = filter;
+                    Assert.Equal(new object[] { receipt }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ReceiptNumber"].Value));
+                }
+                method.SelectedIndex = 0;
+
                 Ui.Fill(form, ("txtSearch", "john"));
                 Assert.Equal(new object[] { "RCP2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ReceiptNumber"].Value));
             }
@@ -70,12 +79,27 @@ namespace Point_of_sale.Tests
             {
                 Ui.Fill(form, ("txtBusinessName", "Chipata Traders"), ("txtBusinessPhone", "0966000000"), ("txtBackupPath", ""));
                 Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnSave_Click")));
-                Ui.Fill(form, ("txtBackupPath", Path.Combine(Home, "backups")));
+                Ui.Fill(form, ("txtBackupPath", Path.Combine(Home, "backups")), ("txtBusinessTPIN", "1002345678"));
                 Ui.Get<CheckBox>(form, "chkTaxEnabled").Checked = false;
+                Ui.Get<ComboBox>(form, "cmbBusinessType").SelectedItem = "Restaurant";
+                Ui.Get<NumericUpDown>(form, "numBackupInterval").Value = 1;
                 Assert.Equal(new[] { "Success" }, Ui.Answer(() => Ui.Click(form, "btnSave_Click")));
                 Assert.Equal("Chipata Traders", DatabaseHelper.GetSetting("BusinessName"));
                 Assert.Equal("False", DatabaseHelper.GetSetting("TaxEnabled"));
+                Assert.Equal("Restaurant", DatabaseHelper.GetSetting("BusinessType"));
+                Assert.Equal("1002345678", DatabaseHelper.GetSetting("BusinessTPIN"));
                 Assert.True(Directory.Exists(Path.Combine(Home, "backups")));
+                Assert.Equal(3600000, Ui.Get<Timer>(BackupManager.Instance, "autoBackupTimer").Interval);
+
+                // Business Type, TPIN and SDC ID are on the screen, clear of the other fields
+                var business = Ui.Get<GroupBox>(form, "grpBusinessInfo");
+                var fields = business.Controls.Cast<Control>().Where(c => !(c is Label)).ToList();
+                foreach (var control in new[] { "cmbBusinessType", "lblBusinessType", "txtBusinessTPIN", "lblBusinessTPIN", "txtSDCID", "lblSDCID" }.Select(name => Ui.Get<Control>(form, name)))
+                {
+                    Assert.True(control.Parent == business && control.Visible && business.ClientRectangle.Contains(control.Bounds), control.Name);
+                    Assert.DoesNotContain(fields, field => field != control && field.Bounds.IntersectsWith(control.Bounds));
+                }
+                Assert.False(business.Bounds.IntersectsWith(Ui.Get<GroupBox>(form, "grpTaxSettings").Bounds));
 
                 Ui.Answer(() => Ui.Click(form, "btnReset_Click"), Ui.Reply(DialogResult.Yes));
                 Assert.Equal(new[] { "BusinessType" }, DatabaseHelper.GetDataTable("SELECT SettingKey FROM Settings").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));

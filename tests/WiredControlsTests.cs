@@ -15,7 +15,7 @@ namespace Point_of_sale.Tests
         [Fact]
         public void SettingsExportedAndImportedIntoAnEmptyDatabase_AreTheSame()
         {
-            Sql("INSERT INTO Settings VALUES ('BusinessName', 'Kabwe Hardware'), ('BusinessAddress', 'Plot 12, Freedom Way'), ('TaxRate', '16'), ('CashDrawerEnabled', '1')");
+            Sql("INSERT INTO Settings VALUES ('BusinessName', 'Kabwe Hardware'), ('BusinessAddress', 'Plot 12, Freedom Way'), ('TaxRate', '16'), ('CashDrawerEnabled', '1'), ('BackupInterval', '2')");
             string file = Path.Combine(Home, "settings.xml");
             var exported = DatabaseHelper.GetDataTable("SELECT * FROM Settings ORDER BY SettingKey");
             using (var form = new SettingsForm())
@@ -37,6 +37,7 @@ namespace Point_of_sale.Tests
 
                 Assert.Equal(new[] { "Import Settings" }, Ui.Answer(() => Ui.Call(form, "ImportSettings", file)));
                 Assert.Equal("Kabwe Hardware", Ui.Get<TextBox>(form, "txtBusinessName").Text);
+                Assert.Equal(2 * 3600000, Ui.Get<Timer>(BackupManager.Instance, "autoBackupTimer").Interval);
             }
             var imported = DatabaseHelper.GetDataTable("SELECT * FROM Settings ORDER BY SettingKey");
             Assert.Equal(exported.Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "=" + r[1]), imported.Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "=" + r[1]));

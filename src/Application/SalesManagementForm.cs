@@ -446,7 +446,7 @@ namespace Point_of_sale
             if (cmbPaymentMethod.SelectedIndex > 0)
             {
                 var selectedMethod = cmbPaymentMethod.SelectedItem.ToString();
-                filtered = filtered.Where(s => s.PaymentMethod == selectedMethod);
+                filtered = filtered.Where(s => s.PaymentMethod.StartsWith(selectedMethod));
             }
 
             string searchTerm = txtSearch.Text.ToLower();

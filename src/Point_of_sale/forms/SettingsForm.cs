@@ -305,6 +305,7 @@ namespace Point_of_sale
                     }
 
                     ReceiptPrinter.Instance.LoadBusinessInfo();
+                    BackupManager.Instance.StartAutoBackup();
 
                     MessageBox.Show("Settings saved successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -553,6 +554,7 @@ namespace Point_of_sale
 
                 LoadSettings();
                 ReceiptPrinter.Instance.LoadBusinessInfo();
+                BackupManager.Instance.StartAutoBackup();
                 MessageBox.Show($"{table.Rows.Count} settings imported.", "Import Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
@@ -856,10 +858,16 @@ namespace Point_of_sale
             this.grpBusinessInfo.Controls.Add(this.lblBusinessAddress);
             this.grpBusinessInfo.Controls.Add(this.txtBusinessName);
             this.grpBusinessInfo.Controls.Add(this.lblBusinessName);
+            this.grpBusinessInfo.Controls.Add(this.txtBusinessTPIN);
+            this.grpBusinessInfo.Controls.Add(this.lblBusinessTPIN);
+            this.grpBusinessInfo.Controls.Add(this.txtSDCID);
+            this.grpBusinessInfo.Controls.Add(this.lblSDCID);
+            this.grpBusinessInfo.Controls.Add(this.cmbBusinessType);
+            this.grpBusinessInfo.Controls.Add(this.lblBusinessType);
             this.grpBusinessInfo.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Bold);
             this.grpBusinessInfo.Location = new System.Drawing.Point(20, 20);
             this.grpBusinessInfo.Name = "grpBusinessInfo";
-            this.grpBusinessInfo.Size = new System.Drawing.Size(740, 180);
+            this.grpBusinessInfo.Size = new System.Drawing.Size(740, 220);
             this.grpBusinessInfo.TabIndex = 0;
             this.grpBusinessInfo.TabStop = false;
             this.grpBusinessInfo.Text = "📋 Business Information";
@@ -913,7 +921,7 @@ namespace Point_of_sale
             this.txtBusinessAddress.Font = new System.Drawing.Font("Segoe UI", 10F);
             this.txtBusinessAddress.Location = new System.Drawing.Point(120, 55);
             this.txtBusinessAddress.Name = "txtBusinessAddress";
-            this.txtBusinessAddress.Size = new System.Drawing.Size(580, 27);
+            this.txtBusinessAddress.Size = new System.Drawing.Size(300, 27);
             this.txtBusinessAddress.TabIndex = 1;
             this.lblBusinessAddress.AutoSize = true;
             this.lblBusinessAddress.Font = new System.Drawing.Font("Segoe UI", 10F);
@@ -927,7 +935,7 @@ namespace Point_of_sale
             this.txtBusinessName.Font = new System.Drawing.Font("Segoe UI", 10F);
             this.txtBusinessName.Location = new System.Drawing.Point(120, 25);
             this.txtBusinessName.Name = "txtBusinessName";
-            this.txtBusinessName.Size = new System.Drawing.Size(580, 27);
+            this.txtBusinessName.Size = new System.Drawing.Size(300, 27);
             this.txtBusinessName.TabIndex = 0;
 
             // TPIN - At top right
@@ -971,7 +979,7 @@ namespace Point_of_sale
             this.grpTaxSettings.Controls.Add(this.lblTaxRate);
             this.grpTaxSettings.Controls.Add(this.chkTaxEnabled);
             this.grpTaxSettings.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Bold);
-            this.grpTaxSettings.Location = new System.Drawing.Point(20, 210);
+            this.grpTaxSettings.Location = new System.Drawing.Point(20, 250);
             this.grpTaxSettings.Name = "grpTaxSettings";
             this.grpTaxSettings.Size = new System.Drawing.Size(740, 100);
             this.grpTaxSettings.TabIndex = 1;

@@ -106,7 +106,7 @@ namespace Point_of_sale
                     RewardType TEXT NOT NULL,  -- Percent, Amount, FreeItem
                     Value DECIMAL(10,2) NOT NULL,
                     AppliesTo TEXT NOT NULL,   -- Item, Category, Total
-                    TargetId INTEGER,          -- ProductId or CategoryName if applicable
+                    TargetId INTEGER,          -- ProductId, or the MenuCategories Id of a Category reward
                     FOREIGN KEY(PromotionId) REFERENCES Promotions(Id) ON DELETE CASCADE
                 )", conn);
         }

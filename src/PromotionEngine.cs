@@ -37,6 +37,7 @@ namespace Point_of_sale
         public decimal Value { get; set; }
         public string AppliesTo { get; set; } = string.Empty; // Total, Category, Item
         public int? TargetId { get; set; }
+        public string TargetCategory { get; set; } = string.Empty; // name of the MenuCategories row TargetId names
     }
 
     public class AppliedDiscount
@@ -120,7 +121,7 @@ namespace Point_of_sale
                         }
 
                         // Rewards
-                        using (var rew = new SQLiteCommand("SELECT * FROM PromotionRewards WHERE PromotionId = @PromoId", conn))
+                        using (var rew = new SQLiteCommand("SELECT r.*, c.Name AS CategoryName FROM PromotionRewards r LEFT JOIN MenuCategories c ON c.Id = r.TargetId WHERE r.PromotionId = @PromoId", conn))
                         {
                             rew.Parameters.AddWithValue("@PromoId", p.Id);
                             using (var reader = rew.ExecuteReader())
@@ -133,7 +134,8 @@ namespace Point_of_sale
                                         RewardType = reader["RewardType"].ToString(),
                                         Value = Convert.ToDecimal(reader["Value"]),
                                         AppliesTo = reader["AppliesTo"].ToString(),
-                                        TargetId = reader["TargetId"] == DBNull.Value ? null : (int?)Convert.ToInt32(reader["TargetId"])
+                                        TargetId = reader["TargetId"] == DBNull.Value ? null : (int?)Convert.ToInt32(reader["TargetId"]),
+                                        TargetCategory = reader["CategoryName"].ToString()
                                     });
                                 }
                             }
@@ -250,9 +252,9 @@ namespace Point_of_sale
                     break;
 
                 case "Category":
-                    decimal catAmt = cart.Where(i => i.Category == reward.AppliesTo).Sum(i => i.TotalPrice);
+                    decimal catAmt = cart.Where(i => i.Category == reward.TargetCategory).Sum(i => i.TotalPrice);
                     if (reward.RewardType == "Percent") discount = catAmt * (reward.Value / 100);
-                    else if (reward.RewardType == "Amount") discount = reward.Value;
+                    else if (reward.RewardType == "Amount" && catAmt > 0) discount = reward.Value;
                     break;
 
                 case "Item":

@@ -74,6 +74,21 @@ namespace Point_of_sale.Tests
         }
 
         [Fact]
+        public void CategoryRewards_ApplyToTheItemsOfTheTargetCategoryOnly()
+        {
+            Sql("INSERT INTO MenuCategories (Id, Name) VALUES (71, 'Food'), (72, 'Bakery')");
+            Promo("percent of food", rewards: "('Percent', 10, 'Category', 71)");
+            Promo("amount off food", rewards: "('Amount', 4, 'Category', 71)");
+            Promo("amount off bakery", rewards: "('Amount', 4, 'Category', 72)");
+
+            var discounts = Apply();
+
+            Assert.Equal(5m, discounts["percent of food"]);
+            Assert.Equal(4m, discounts["amount off food"]);
+            Assert.False(discounts.ContainsKey("amount off bakery"));
+        }
+
+        [Fact]
         public void DateAndTimeWindows_LimitWhenAPromotionApplies()
         {
             var now = DateTime.Now;

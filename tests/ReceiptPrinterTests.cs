@@ -66,6 +66,19 @@ namespace Point_of_sale.Tests
         }
 
         [Fact]
+        public void PrintReceipt_OfALongOrderKeepsItsFooter()
+        {
+            Sql("INSERT INTO Settings VALUES ('DefaultReceiptPrinter', 'ReceiptPDF')");
+            var items = Enumerable.Range(1, 12).Select(i => new OrderItem { ProductId = i, ProductName = "Item " + i, Quantity = 1, UnitPrice = 5m, TotalPrice = 5m }).ToList();
+
+            string text = PrintedText(() => ReceiptPrinter.Instance.PrintReceipt(items, "RCP-20261210-0043", "Cash", 60m, 9.6m, 69.6m, 70m, 0.4m));
+
+            // the page grows with the items; under Mono the 100/72 placement still pushes the QR code off it
+            Assert.Contains("ITEM 12", text);
+            Assert.Contains("Client Name :", text);
+        }
+
+        [Fact]
         public void PrintKitchenOrder_PrintsTheTicketToTheKitchenPrinter()
         {
             Sql("INSERT INTO Settings VALUES ('DefaultKitchenPrinter', 'ReceiptPDF')");

@@ -89,18 +89,26 @@ namespace Point_of_sale.Tests
             Assert.Equal(8L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
         }
 
+        private static readonly Action<Form> Hold = hold =>
+        {
+            Ui.Fill(hold, ("txtHoldName", "Mr Zulu"));
+            Ui.Click(hold, "btnOK_Click");
+        };
+
         [Fact]
-        public void HeldSale_IsSavedAndLoadedBack()
+        public void HeldSale_IsSavedAndLoadedBackAndSoldAtItsCost()
         {
             using (var form = Shown(new CashierDashboardForm()))
             {
                 Scan(form, "7002");
                 Scan(form, "7002");
-                var captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), hold =>
-                {
-                    Ui.Fill(hold, ("txtHoldName", "Mr Zulu"));
-                    Ui.Click(hold, "btnOK_Click");
-                });
+                Sql("CREATE TRIGGER full BEFORE INSERT ON HeldSales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+                var captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), Hold);
+                Assert.Equal(new[] { "Hold Sale", "" }, captions);
+                Assert.Equal("Total: ZMW 34.80", Ui.Get<Label>(form, "lblTotal").Text);
+
+                Sql("DROP TRIGGER full");
+                captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), Hold);
                 Assert.Equal(new[] { "Hold Sale", "Success" }, captions);
                 Assert.Equal("Total: ZMW 0.00", Ui.Get<Label>(form, "lblTotal").Text);
                 Assert.Equal(30m, Convert.ToDecimal(Scalar("SELECT TotalAmount FROM HeldSales WHERE HoldName = 'Mr Zulu'")));
@@ -109,6 +117,112 @@ namespace Point_of_sale.Tests
                 Assert.Equal(new[] { "Load Held Sale" }, captions);
                 Assert.Equal("Total: ZMW 34.80", Ui.Get<Label>(form, "lblTotal").Text);
                 Assert.Equal(0L, Count("SELECT COUNT(*) FROM HeldSales"));
+
+                Ui.Answer(() => Ui.Click(form, "btnCashPayment_Click"), Pay("40"));
+                Assert.Equal(11m, Convert.ToDecimal(Scalar("SELECT CostPrice FROM SaleItems")));
+            }
+        }
+
+        [Fact]
+        public void FailedSaleWrites_KeepTheOrderAndReportNoSuccess()
+        {
+            Sql("CREATE TRIGGER full BEFORE INSERT ON Sales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+            using (var form = Shown(new CashierDashboardForm()))
+            {
+                Scan(form, "7001");
+                var captions = Ui.Answer(() => Ui.Click(form, "btnCashPayment_Click"), Pay("50"));
+                Assert.Equal(new[] { "Payment", "Error" }, captions);
+                Assert.Equal("Total: ZMW 23.20", Ui.Get<Label>(form, "lblTotal").Text);
+            }
+            using (var form = Shown(new RestaurantMenuForm()))
+            {
+                Ui.Get<Button>(form, "btnAll").PerformClick();
+                Ui.ClickControl(Item(form, "Bread"));
+                var captions = Ui.Answer(() => Ui.Click(form, "btnPayCash_Click"), Pay("50"));
+                Assert.Equal(new[] { "Payment", "Error" }, captions);
+                Assert.Equal("Total: ZMW 23.20", Ui.Get<Label>(form, "lblTotal").Text);
+
+                Sql("CREATE TRIGGER held BEFORE INSERT ON HeldSales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+                captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), Hold);
+                Assert.Equal(new[] { "Hold Sale", "" }, captions);
+                Assert.Equal("Total: ZMW 23.20", Ui.Get<Label>(form, "lblTotal").Text);
+
+                Sql("CREATE TRIGGER quote BEFORE INSERT ON SavedSales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+                captions = Ui.Answer(() => Ui.Click(form, "btnSaveSale_Click"), save =>
+                {
+                    Ui.Fill(save, ("txtCustomerName", "Mrs Phiri"));
+                    Ui.Click(save, "btnOK_Click");
+                });
+                Assert.Equal(new[] { "Save Quotation", "" }, captions);
+            }
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM Sales"));
+            Assert.Equal(10L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
+        }
+
+        [Fact]
+        public void RestaurantHeldSale_IsSoldAtItsCost()
+        {
+            using (var form = Shown(new RestaurantMenuForm()))
+            {
+                Ui.Get<Button>(form, "btnAll").PerformClick();
+                Ui.ClickControl(Item(form, "Milk 1L"));
+                Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), Hold);
+                Ui.Answer(() => Ui.Click(form, "btnLoadHeld_Click"), load => Ui.Click(load, "btnOK_Click"));
+                Ui.Answer(() => Ui.Click(form, "btnPayCash_Click"), Pay("20"));
+            }
+            Assert.Equal(11m, Convert.ToDecimal(Scalar("SELECT CostPrice FROM SaleItems")));
+        }
+
+        private static Panel Item(RestaurantMenuForm form, string name) =>
+            Ui.Get<FlowLayoutPanel>(form, "pnlFoodItems").Controls.OfType<Panel>().First(p => p.Controls.OfType<Label>().Any(l => l.Text == name));
+
+        private static int Quantity(Form form, string product) =>
+            Ui.Get<DataGridView>(form, "dgvOrder").Rows.Cast<DataGridViewRow>().Select(r => (OrderItem)r.DataBoundItem).Single(i => i.ProductName == product).Quantity;
+
+        [Fact]
+        public void QuantityBox_ChangesTheSelectedRowOnlyAndOtherwiseCountsTheNextProduct()
+        {
+            using (var form = Shown(new CashierDashboardForm()))
+            {
+                var box = Ui.Get<TextBox>(form, "txtQuantity");
+                var order = Ui.Get<DataGridView>(form, "dgvOrder");
+                Scan(form, "7001");
+                Ui.Select(order, "colItem", "Bread");
+                box.Text = "3";
+                Scan(form, "7002");
+                Assert.Equal(3, Quantity(form, "Bread"));
+                Assert.Equal(1, Quantity(form, "Milk 1L"));
+
+                Ui.Select(order, "colItem", "Milk 1L");
+                box.Text = "";
+                box.Text += "1";
+                box.Text += "2";
+                Assert.Equal(12, Quantity(form, "Milk 1L"));
+                Assert.Equal(3, Quantity(form, "Bread"));
+            }
+            using (var form = Shown(new RestaurantMenuForm()))
+            {
+                Ui.Get<Button>(form, "btnAll").PerformClick();
+                Ui.ClickControl(Item(form, "Bread"));
+                Ui.Get<TextBox>(form, "txtQuantity").Text = "2";
+                Ui.ClickControl(Item(form, "Milk 1L"));
+                Ui.ClickControl(Item(form, "Bread"));
+                Assert.Equal(2, Quantity(form, "Bread"));
+                Assert.Equal(2, Quantity(form, "Milk 1L"));
+            }
+        }
+
+        [Fact]
+        public void KitchenTicket_OfAnAddHoldsThatItemOnly()
+        {
+            Sql("INSERT INTO Settings VALUES ('DefaultKitchenPrinter', 'ReceiptPDF')");
+            using (var form = Shown(new RestaurantMenuForm()))
+            {
+                Ui.Get<Button>(form, "btnAll").PerformClick();
+                Assert.Contains("1x Bread", ReceiptPrinterTests.PrintedText(() => Ui.ClickControl(Item(form, "Bread"))));
+                string ticket = ReceiptPrinterTests.PrintedText(() => Ui.ClickControl(Item(form, "Milk 1L")));
+                Assert.Contains("1x Milk 1L", ticket);
+                Assert.DoesNotContain("Bread", ticket);
             }
         }
     }

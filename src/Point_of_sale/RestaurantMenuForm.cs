@@ -463,7 +463,7 @@ namespace Point_of_sale
         private void AddProductToOrder(Product product)
         {
             int quantity = 1;
-            if (int.TryParse(txtQuantity.Text, out int parsedQty) && parsedQty > 0)
+            if (dgvOrder.SelectedRows.Count == 0 && int.TryParse(txtQuantity.Text, out int parsedQty) && parsedQty > 0)
             {
                 quantity = parsedQty;
             }
@@ -491,7 +491,8 @@ namespace Point_of_sale
             }
 
             UpdateOrderDisplay();
-            PrintKitchenOrder();
+            // The kitchen gets what was just added; F7 prints the whole order
+            PrintKitchenOrder(new List<OrderItem> { new OrderItem { ProductId = product.Id, ProductName = product.Name, Quantity = quantity, Components = product.Components } });
         }
 
         private void btnHoldSale_Click(object? sender, EventArgs? e)
@@ -507,7 +508,7 @@ namespace Point_of_sale
                 if (holdForm.ShowDialog() == DialogResult.OK)
                 {
                     string holdName = holdForm.HoldName;
-                    SaveHeldSaleToDb(holdName);
+                    if (!SaveHeldSaleToDb(holdName)) return;
                     currentOrder.Clear();
                     UpdateOrderDisplay();
                     MessageBox.Show("Sale held successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -515,7 +516,7 @@ namespace Point_of_sale
             }
         }
 
-        private void SaveHeldSaleToDb(string holdName)
+        private bool SaveHeldSaleToDb(string holdName)
         {
             try
             {
@@ -553,10 +554,12 @@ namespace Point_of_sale
                     }
                     trans.Commit();
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Error holding sale: " + ex.Message);
+                return false;
             }
         }
 
@@ -597,7 +600,7 @@ namespace Point_of_sale
                     }
                 }
 
-                using (SQLiteCommand itemCmd = new SQLiteCommand("SELECT * FROM HeldSaleItems WHERE HeldSaleId = @HeldSaleId", conn))
+                using (SQLiteCommand itemCmd = new SQLiteCommand("SELECT h.*, p.CostPrice, p.Category FROM HeldSaleItems h LEFT JOIN Products p ON p.Id = h.ProductId WHERE h.HeldSaleId = @HeldSaleId", conn))
                 {
                     itemCmd.Parameters.AddWithValue("@HeldSaleId", heldSaleId);
                     using SQLiteDataReader reader = itemCmd.ExecuteReader();
@@ -609,9 +612,10 @@ namespace Point_of_sale
                             ProductName = reader["ProductName"].ToString() ?? "",
                             Quantity = Convert.ToInt32(reader["Quantity"]),
                             UnitPrice = Convert.ToDecimal(reader["UnitPrice"]),
+                            CostPrice = reader["CostPrice"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["CostPrice"]),
                             TotalPrice = Convert.ToDecimal(reader["TotalPrice"]),
                             Components = reader["Components"]?.ToString() ?? "",
-                            Category = ""
+                            Category = reader["Category"]?.ToString() ?? ""
                         });
                     }
                 }
@@ -648,13 +652,13 @@ namespace Point_of_sale
             {
                 if (saveForm.ShowDialog() == DialogResult.OK)
                 {
-                    SaveQuotationToDb(saveForm.CustomerName, saveForm.Notes, saveForm.ExpiryDays);
+                    if (!SaveQuotationToDb(saveForm.CustomerName, saveForm.Notes, saveForm.ExpiryDays)) return;
                     MessageBox.Show("Quotation saved successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
         }
 
-        private void SaveQuotationToDb(string customerName, string notes, int expiryDays)
+        private bool SaveQuotationToDb(string customerName, string notes, int expiryDays)
         {
             try
             {
@@ -696,10 +700,12 @@ namespace Point_of_sale
                     }
                     trans.Commit();
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Error saving quotation: " + ex.Message);
+                return false;
             }
         }
 
@@ -708,20 +714,24 @@ namespace Point_of_sale
             UpdateOrderDisplay();
         }
 
-        private void PrintKitchenOrder()
+        private void PrintKitchenOrder(List<OrderItem>? items = null)
         {
             if (currentOrder.Count > 0)
             {
                 string orderNumber = "ORD" + DateTime.Now.ToString("yyyyMMddHHmmss");
                 string tableNumber = cmbTable.SelectedItem?.ToString() ?? "";
-                ReceiptPrinter.Instance.PrintKitchenOrder(currentOrder, orderNumber, tableNumber);
+                ReceiptPrinter.Instance.PrintKitchenOrder(items ?? currentOrder, orderNumber, tableNumber);
             }
         }
 
         private void UpdateOrderDisplay()
         {
+            var selected = dgvOrder.SelectedRows.Count > 0 ? dgvOrder.SelectedRows[0].DataBoundItem as OrderItem : null;
             dgvOrder.DataSource = null;
             dgvOrder.DataSource = currentOrder;
+            // Keep the row the user selected, and select no other
+            dgvOrder.ClearSelection();
+            if (selected != null && currentOrder.Contains(selected)) dgvOrder.Rows[currentOrder.IndexOf(selected)].Selected = true;
 
             decimal subtotal = currentOrder.Sum(item => item.TotalPrice);
 
@@ -762,6 +772,7 @@ namespace Point_of_sale
                     txtQuantity.TextChanged += txtQuantity_TextChanged;
                 }
             }
+            else txtQuantity.Text = "1"; // the quantity of the next product
         }
 
         private void txtQuantity_TextChanged(object? sender, EventArgs? e)
@@ -779,7 +790,9 @@ namespace Point_of_sale
                         item.Quantity = newQty;
                         item.TotalPrice = item.UnitPrice * item.Quantity;
                     }
+                    dgvOrder.SelectionChanged -= dgvOrder_SelectionChanged;
                     UpdateOrderDisplay();
+                    dgvOrder.SelectionChanged += dgvOrder_SelectionChanged;
                 }
             }
         }
@@ -875,7 +888,7 @@ namespace Point_of_sale
                         discountAmount = decimal.Parse(discStr, System.Globalization.CultureInfo.InvariantCulture);
                     }
 
-                    SaveSaleToDb(paymentMethod, total, receiptNumber, discountAmount);
+                    if (!SaveSaleToDb(paymentMethod, total, receiptNumber, discountAmount)) return;
 
                     // Extract vars for printing from UI state
                     decimal subtotal = decimal.Parse(lblSubtotal.Text.Split(':')[1].Replace("ZMW", "").Trim(), System.Globalization.CultureInfo.InvariantCulture);
@@ -893,7 +906,7 @@ namespace Point_of_sale
             }
         }
 
-        private void SaveSaleToDb(string paymentMethod, decimal totalAmount, string receiptNumber, decimal discountAmount)
+        private bool SaveSaleToDb(string paymentMethod, decimal totalAmount, string receiptNumber, decimal discountAmount)
         {
             try
             {
@@ -951,10 +964,12 @@ namespace Point_of_sale
                         throw;
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Error saving sale to database: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
         }
 

@@ -88,7 +88,8 @@ namespace Point_of_sale
 
                 using var doc = new PrintDocument();
                 doc.PrinterSettings.PrinterName = printerName;
-                doc.DefaultPageSettings.PaperSize = new PaperSize("Receipt", 300, 600);
+                // The roll is cut as long as the receipt: 600 for the header, totals, footer and QR code, and a line for each item
+                doc.DefaultPageSettings.PaperSize = new PaperSize("Receipt", 300, 600 + items.Sum(i => string.IsNullOrEmpty(i.Components) ? 14 : 26));
                 doc.DefaultPageSettings.Margins = new Margins(10, 10, 10, 10);
                 doc.PrintPage += (sender, e) => DrawReceipt(e.Graphics, items, receiptNumber, paymentMethod,
                     subtotal, tax, total, receivedAmount, change, discountAmount, tableNumber);

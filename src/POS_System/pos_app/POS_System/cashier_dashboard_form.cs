@@ -411,11 +411,17 @@ namespace Point_of_sale
 
         private void UpdateOrderDisplay()
         {
+            var selected = dgvOrder.SelectedRows.Count > 0 ? dgvOrder.SelectedRows[0].DataBoundItem as OrderItem : null;
+
             // Clear the grid first
             dgvOrder.DataSource = null;
 
             // Rebind the list to force refresh
             dgvOrder.DataSource = currentOrder;
+
+            // Keep the row the cashier selected, and select no other
+            dgvOrder.ClearSelection();
+            if (selected != null && currentOrder.Contains(selected)) dgvOrder.Rows[currentOrder.IndexOf(selected)].Selected = true;
 
             // Compute totals
             decimal subtotal = currentOrder.Sum(item => item.TotalPrice);
@@ -451,6 +457,7 @@ namespace Point_of_sale
                     txtQuantity.TextChanged += txtQuantity_TextChanged;
                 }
             }
+            else txtQuantity.Text = "1"; // the quantity of the next product
         }
 
         private void txtQuantity_TextChanged(object? sender, EventArgs e)
@@ -471,7 +478,9 @@ namespace Point_of_sale
                             item.Quantity = newQty;
                             item.TotalPrice = item.UnitPrice * item.Quantity;
                         }
+                        dgvOrder.SelectionChanged -= dgvOrder_SelectionChanged;
                         UpdateOrderDisplay();
+                        dgvOrder.SelectionChanged += dgvOrder_SelectionChanged;
                     }
                 }
             }
@@ -505,7 +514,7 @@ namespace Point_of_sale
         private void AddProductToOrder(Product product)
         {
             int quantityToAdd = 1;
-            if (int.TryParse(txtQuantity.Text, out int parsedQty) && parsedQty > 0)
+            if (dgvOrder.SelectedRows.Count == 0 && int.TryParse(txtQuantity.Text, out int parsedQty) && parsedQty > 0)
             {
                 quantityToAdd = parsedQty;
             }
@@ -547,7 +556,7 @@ namespace Point_of_sale
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     string holdName = dialog.HoldName;
-                    SaveHeldSaleToDb(holdName);
+                    if (!SaveHeldSaleToDb(holdName)) return;
                     currentOrder.Clear();
                     UpdateOrderDisplay();
                     MessageBox.Show("Sale held successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -555,7 +564,7 @@ namespace Point_of_sale
             }
         }
 
-        private void SaveHeldSaleToDb(string holdName)
+        private bool SaveHeldSaleToDb(string holdName)
         {
             try
             {
@@ -601,10 +610,12 @@ namespace Point_of_sale
                         transaction.Commit();
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show($"Error holding sale: {ex.Message}");
+                return false;
             }
         }
 
@@ -636,7 +647,7 @@ namespace Point_of_sale
                 {
                     conn.Open();
 
-                    string query = "SELECT * FROM HeldSaleItems WHERE HeldSaleId = @HeldSaleId";
+                    string query = "SELECT h.*, p.CostPrice, p.Category FROM HeldSaleItems h LEFT JOIN Products p ON p.Id = h.ProductId WHERE h.HeldSaleId = @HeldSaleId";
                     using (SQLiteCommand cmd = new SQLiteCommand(query, conn))
                     {
                         cmd.Parameters.AddWithValue("@HeldSaleId", heldSaleId);
@@ -650,9 +661,10 @@ namespace Point_of_sale
                                     ProductName = reader["ProductName"].ToString() ?? "",
                                     Quantity = Convert.ToInt32(reader["Quantity"]),
                                     UnitPrice = Convert.ToDecimal(reader["UnitPrice"]),
+                                    CostPrice = reader["CostPrice"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["CostPrice"]),
                                     TotalPrice = Convert.ToDecimal(reader["TotalPrice"]),
                                     Components = reader["Components"]?.ToString() ?? "",
-                                    Category = ""
+                                    Category = reader["Category"]?.ToString() ?? ""
                                 });
                             }
                         }
@@ -695,13 +707,13 @@ namespace Point_of_sale
                     string notes = dialog.Notes;
                     int expiryDays = dialog.ExpiryDays;
 
-                    SaveQuotationToDb(customerName, notes, expiryDays);
+                    if (!SaveQuotationToDb(customerName, notes, expiryDays)) return;
                     MessageBox.Show("Quotation saved successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
         }
 
-        private void SaveQuotationToDb(string customerName, string notes, int expiryDays)
+        private bool SaveQuotationToDb(string customerName, string notes, int expiryDays)
         {
             try
             {
@@ -752,10 +764,12 @@ namespace Point_of_sale
                         transaction.Commit();
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show($"Error saving quotation: {ex.Message}");
+                return false;
             }
         }
 
@@ -985,7 +999,7 @@ namespace Point_of_sale
                     CashDrawerHelper.OpenDrawer(true);
                 }
 
-                SaveSaleToDb(paymentMethod, total, receiptNumber, discountAmount);
+                if (!SaveSaleToDb(paymentMethod, total, receiptNumber, discountAmount)) return;
 
                 // Extract financial components for receipt
                 decimal subtotalClean = decimal.Parse(lblSubtotal.Text.Split(':')[1].Replace("ZMW", "").Trim(), CultureInfo.InvariantCulture);
@@ -1019,7 +1033,7 @@ namespace Point_of_sale
             }
         }
 
-        private void SaveSaleToDb(string paymentMethod, decimal totalAmount, string receiptNumber, decimal discountAmount)
+        private bool SaveSaleToDb(string paymentMethod, decimal totalAmount, string receiptNumber, decimal discountAmount)
         {
             try
             {
@@ -1086,10 +1100,12 @@ namespace Point_of_sale
                         }
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show($"Error saving sale to database: {ex.Message}", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
         }
 

@@ -799,12 +799,10 @@ namespace Point_of_sale
 
         private void btnPromotions_Click(object sender, EventArgs e)
         {
-            PromotionManagementForm promoForm = new PromotionManagementForm();
-            promoForm.TopLevel = false;
-            promoForm.Dock = DockStyle.Fill;
-            panelMain.Controls.Clear();
-            panelMain.Controls.Add(promoForm);
-            promoForm.Show();
+            using (PromotionManagementForm promoForm = new PromotionManagementForm())
+            {
+                promoForm.ShowDialog();
+            }
         }
 
         private void btnBackup_Click(object sender, EventArgs e)

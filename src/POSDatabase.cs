@@ -649,6 +649,7 @@ namespace Point_of_sale
         {
             try
             {
+                SQLiteConnection.ClearAllPools();
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
                 GC.Collect(); // Second collection to ensure connections are finalized

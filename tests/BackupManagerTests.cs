@@ -17,6 +17,7 @@ namespace Point_of_sale.Tests
         [Fact]
         public void CreateBackup_CopiesTheDatabaseAndLogsIt()
         {
+            Sql("INSERT INTO Products (Name, Price, Stock) VALUES ('Kapenta 1kg', 90, 4)");
             Assert.True(BackupManager.Instance.CreateBackupAsync("Before month end").Result);
 
             var log = DatabaseHelper.GetDataTable("SELECT * FROM BackupLog").Rows[0];
@@ -24,6 +25,11 @@ namespace Point_of_sale.Tests
             Assert.Equal("Before month end", log["Description"]);
             string file = Path.Combine(folder, log["FileName"].ToString());
             Assert.True(File.Exists(file));
+            using (var copy = new System.Data.SQLite.SQLiteConnection($"Data Source={file};Version=3;Pooling=False"))
+            {
+                copy.Open();
+                Assert.Equal(1L, new System.Data.SQLite.SQLiteCommand("SELECT COUNT(*) FROM Products WHERE Name = 'Kapenta 1kg'", copy).ExecuteScalar());
+            }
 
             string exported = Path.Combine(Home, "copy.bak");
             BackupManager.Instance.ExportBackup(file, exported);

@@ -20,12 +20,14 @@ namespace Point_of_sale.Tests
                 ["btnReports_Click"] = typeof(SalesManagementForm), ["btnPurchases_Click"] = typeof(PurchaseReportForm),
                 ["btnShiftReports_Click"] = typeof(ShiftReportForm), ["btnSettings_Click"] = typeof(SettingsForm),
                 ["btnBackup_Click"] = typeof(BackupManagementForm), ["btnRecordPurchase_Click"] = typeof(PurchaseEntryForm),
-                ["btnQuickRefund_Click"] = typeof(RefundForm), ["btnQuickSale_Click"] = typeof(OpenShiftForm), ["btnPOS_Click"] = typeof(OpenShiftForm)
+                ["btnQuickRefund_Click"] = typeof(RefundForm), ["btnQuickSale_Click"] = typeof(OpenShiftForm), ["btnPOS_Click"] = typeof(OpenShiftForm),
+                ["btnPromotions_Click"] = typeof(PromotionManagementForm)
             };
 
             using (var dashboard = new AdminDashboardForm())
             {
                 dashboard.Show();
+                var panels = Ui.Get<Panel>(dashboard, "panelMain").Controls.Cast<Control>().ToList();
                 foreach (var screen in screens)
                 {
                     Type opened = null;
@@ -38,8 +40,8 @@ namespace Point_of_sale.Tests
                 GC.Collect(); GC.WaitForPendingFinalizers();
                 GC.Collect(); GC.WaitForPendingFinalizers();
 
-                Ui.Click(dashboard, "btnPromotions_Click");
-                Assert.IsType<PromotionManagementForm>(Ui.Get<Panel>(dashboard, "panelMain").Controls.Cast<Control>().Single());
+                // the dashboard's own panels stay in place
+                Assert.Equal(panels, Ui.Get<Panel>(dashboard, "panelMain").Controls.Cast<Control>());
             }
         }
     }

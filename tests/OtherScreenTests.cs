@@ -24,13 +24,17 @@ namespace Point_of_sale.Tests
                 Ui.Get<NumericUpDown>(form, "numQuantity").Value = 12;
                 Ui.Fill(form, ("txtUnitCost", "62.50"), ("txtSupplier", "Zambia Sugar Distributors"));
                 Ui.Click(form, "btnAddItem_Click");
+                Ui.Get<NumericUpDown>(form, "numQuantity").Value = 4;
+                Ui.Fill(form, ("txtUnitCost", "60"));
+                Ui.Click(form, "btnAddItem_Click");   // the same product at another cost is a line of its own
                 Ui.Answer(() => Ui.Click(form, "btnSave_Click"));
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
 
-            Assert.Equal(15L, Scalar("SELECT Stock FROM Products"));
-            Assert.Equal(62.5m, Convert.ToDecimal(Scalar("SELECT CostPrice FROM Products")));
-            Assert.Equal(750m, Convert.ToDecimal(Scalar("SELECT TotalCost FROM Purchases WHERE Supplier = 'Zambia Sugar Distributors'")));
+            Assert.Equal(19L, Scalar("SELECT Stock FROM Products"));
+            Assert.Equal(60m, Convert.ToDecimal(Scalar("SELECT CostPrice FROM Products")));
+            Assert.Equal(990m, Convert.ToDecimal(Scalar("SELECT TotalCost FROM Purchases WHERE Supplier = 'Zambia Sugar Distributors'")));
+            Assert.Equal(750m, Convert.ToDecimal(Scalar("SELECT TotalCost FROM PurchaseItems WHERE UnitCost = 62.5")));
             var log = DatabaseHelper.GetDataTable("SELECT * FROM InventoryLog").Rows[0];
             Assert.Equal("Purchase", log["AdjustmentType"]);
             Assert.Equal(3L, log["OldStock"]);
@@ -69,6 +73,11 @@ namespace Point_of_sale.Tests
 
                 Ui.Fill(form, ("txtSearch", "john"));
                 Assert.Equal(new object[] { "RCP2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ReceiptNumber"].Value));
+
+                // the printed report lists the sales on screen
+                string report = ReceiptPrinterTests.PrintedText(() => Ui.Answer(() => Ui.Click(form, "btnPrintReport_Click")));
+                Assert.Contains("RCP2", report);
+                Assert.DoesNotContain("RCP1", report);
             }
         }
 

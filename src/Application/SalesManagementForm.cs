@@ -391,8 +391,8 @@ namespace Point_of_sale
             g.DrawString("Net", subtitleFont, Brushes.Black, yLeftMargin + 560, yPos);
             yPos += 25;
 
-            // Sales data (limited to fit on page)
-            foreach (var sale in sales.Take(30).Skip(printSaleIndex))
+            // Sales data as filtered on screen, continued on further pages
+            foreach (var sale in ((List<Sale>)dgvSales.DataSource).Skip(printSaleIndex))
             {
                 g.DrawString(sale.ReceiptNumber, normalFont, Brushes.Black, yLeftMargin, yPos);
                 g.DrawString(sale.SaleDate.ToString("yyyy-MM-dd"), normalFont, Brushes.Black, yLeftMargin + 100, yPos);

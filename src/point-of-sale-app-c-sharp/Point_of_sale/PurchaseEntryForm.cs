@@ -93,7 +93,7 @@ namespace Point_of_sale
             }
 
             int qty = (int)numQuantity.Value;
-            var existing = cart.FirstOrDefault(i => i.ProductId == prod.Id);
+            var existing = cart.FirstOrDefault(i => i.ProductId == prod.Id && i.UnitCost == unitCost);
             if (existing != null)
             {
                 existing.Quantity += qty;

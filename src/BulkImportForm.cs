@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -98,6 +99,7 @@ namespace Point_of_sale
             }
 
             List<string> errors = new List<string>();
+            List<DataRow> validRows = new List<DataRow>();
             int validCount = 0;
 
             for (int i = 0; i < importData.Rows.Count; i++)
@@ -137,6 +139,7 @@ namespace Point_of_sale
                         continue;
                     }
 
+                    validRows.Add(row);
                     validCount++;
                 }
                 catch (Exception ex)
@@ -157,6 +160,10 @@ namespace Point_of_sale
 
                 MessageBox.Show(errorMessage, "Validation Results", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
+
+            // only the valid rows are previewed and imported
+            foreach (DataRow row in importData.Rows.Cast<DataRow>().Except(validRows).ToList())
+                importData.Rows.Remove(row);
 
             return validCount > 0;
         }
@@ -210,17 +217,16 @@ namespace Point_of_sale
                             parts[j] = parts[j]?.Trim() ?? "";
                         }
 
-                        decimal price = 0;
-                        decimal.TryParse(parts[3], out price);
+                        // the template writes dot decimals; a value that is not a number stays empty, for the validation to refuse
+                        object price = decimal.TryParse(parts[3], NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedPrice) ? parsedPrice : (object)DBNull.Value;
 
-                        decimal costPrice = 0;
+                        object costPrice = 0m;
                         if (parts.Length > 4 && !string.IsNullOrEmpty(parts[4]))
                         {
-                            decimal.TryParse(parts[4], out costPrice);
+                            costPrice = decimal.TryParse(parts[4], NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedCost) ? parsedCost : (object)DBNull.Value;
                         }
 
-                        int stock = 0;
-                        int.TryParse(parts[5], out stock);
+                        object stock = int.TryParse(parts[5], NumberStyles.Integer, CultureInfo.InvariantCulture, out int parsedStock) ? parsedStock : (object)DBNull.Value;
 
                         importData.Rows.Add(
                             parts[0],

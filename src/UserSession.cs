@@ -39,14 +39,33 @@ namespace Point_of_sale
         }
 
         /// <summary>
-        /// The Users.PasswordHash of a password: SHA-256 in lowercase hex
+        /// The Users.PasswordHash of a password: PBKDF2 (HMAC-SHA256, 100,000 rounds) with a random salt, as "salt:hash" in Base64
         /// </summary>
         public static string HashPassword(string password)
         {
-            using (var sha = System.Security.Cryptography.SHA256.Create())
+            using (var pbkdf2 = new System.Security.Cryptography.Rfc2898DeriveBytes(password, 16, 100000, System.Security.Cryptography.HashAlgorithmName.SHA256))
             {
-                byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password));
-                return BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
+                return Convert.ToBase64String(pbkdf2.Salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+            }
+        }
+
+        /// <summary>
+        /// Whether the password gives the stored Users.PasswordHash; a hash without a salt is the earlier SHA-256 in lowercase hex
+        /// </summary>
+        public static bool VerifyPassword(string password, string storedHash)
+        {
+            string[] parts = storedHash.Split(':');
+            if (parts.Length != 2)
+            {
+                using (var sha = System.Security.Cryptography.SHA256.Create())
+                {
+                    byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password));
+                    return BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant() == storedHash;
+                }
+            }
+            using (var pbkdf2 = new System.Security.Cryptography.Rfc2898DeriveBytes(password, Convert.FromBase64String(parts[0]), 100000, System.Security.Cryptography.HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(pbkdf2.GetBytes(32)) == parts[1];
             }
         }
     }

@@ -23,8 +23,9 @@ namespace Point_of_sale.Tests
                 Assert.Equal(new[] { "Success" }, Ui.Answer(() => Ui.Click(form, "btnAdd_Click")));
 
                 var user = DatabaseHelper.GetDataTable("SELECT * FROM Users WHERE Username = 'mary'").Rows[0];
-                Assert.Equal(UserSession.HashPassword("kwacha123"), user["PasswordHash"]);
-                Assert.Equal(64, user["PasswordHash"].ToString().Length);
+                Assert.True(UserSession.VerifyPassword("kwacha123", user["PasswordHash"].ToString()));
+                Assert.False(UserSession.VerifyPassword("kwacha124", user["PasswordHash"].ToString()));
+                Assert.NotEqual(UserSession.HashPassword("kwacha123"), user["PasswordHash"]);   // salted
                 Assert.Equal("Cashier", user["Role"]);
                 Assert.Equal(1L, user["IsActive"]);
 
@@ -36,12 +37,12 @@ namespace Point_of_sale.Tests
                 user = DatabaseHelper.GetDataTable("SELECT * FROM Users WHERE Username = 'mary'").Rows[0];
                 Assert.Equal("Mary Banda-Phiri", user["FullName"]);
                 Assert.Equal(0L, user["IsActive"]);
-                Assert.Equal(UserSession.HashPassword("kwacha123"), user["PasswordHash"]);
+                Assert.True(UserSession.VerifyPassword("kwacha123", user["PasswordHash"].ToString()));
 
                 Ui.Select(Ui.Get<DataGridView>(form, "dgvUsers"), "Username", "mary");
                 Ui.Fill(form, ("txtPassword", "new-pass"));
                 Ui.Answer(() => Ui.Click(form, "btnUpdate_Click"));
-                Assert.Equal(UserSession.HashPassword("new-pass"), Scalar("SELECT PasswordHash FROM Users WHERE Username = 'mary'"));
+                Assert.True(UserSession.VerifyPassword("new-pass", Scalar("SELECT PasswordHash FROM Users WHERE Username = 'mary'").ToString()));
             }
         }
 

@@ -42,6 +42,30 @@ namespace Point_of_sale.Tests
         }
 
         [Fact]
+        public void Import_TakesOnlyTheValidRowsWithDotDecimalsInAnyCulture()
+        {
+            Sql("INSERT INTO Products (Name, Barcode, Price, CostPrice, Stock) VALUES ('Sugar 2kg', '600100', 40, 30, 5)");
+            var form = Preview("Sugar 2kg,600100,Groceries,about 40,31,20,", "Bread,,Food,10,5,1,", "Rice 5kg,600600,Groceries,120.50,90,eight,", "Salt 1kg,600700,Groceries,12.50,9.75,6,");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { "Validation Results" }, Ui.Answer(() => Ui.Call(form, "LoadFilePreview")));
+                var captions = Ui.Answer(() => Ui.Click(form, "btnImport_Click"), Ui.Reply(DialogResult.Yes), Ui.Reply(DialogResult.OK));
+                Assert.Equal(new[] { "Confirm Import", "Import Successful" }, captions);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+
+            var sugar = DatabaseHelper.GetDataTable("SELECT * FROM Products WHERE Barcode = '600100'").Rows[0];
+            Assert.Equal(40m, System.Convert.ToDecimal(sugar["Price"]));
+            Assert.Equal(5L, sugar["Stock"]);
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM Products WHERE Name IN ('Bread', 'Rice 5kg')"));
+            var salt = DatabaseHelper.GetDataTable("SELECT * FROM Products WHERE Barcode = '600700'").Rows[0];
+            Assert.Equal(12.5m, System.Convert.ToDecimal(salt["Price"]));
+            Assert.Equal(9.75m, System.Convert.ToDecimal(salt["CostPrice"]));
+        }
+
+        [Fact]
         public void Preview_RefusesRowsWithoutNameOrBarcodeOrWithNegativeFigures()
         {
             var form = Preview(",600300,Food,10,5,1,", "Bread,,Food,10,5,1,", "Milk,600400,Food,-3,2,1,", "Eggs,600500,Food,30,20,-1,");

@@ -39,7 +39,7 @@ namespace Point_of_sale.Tests
             Assert.Equal(typeof(AdminDashboardForm), dashboard);
             var admin = DatabaseHelper.GetDataTable("SELECT * FROM Users").Rows[0];
             Assert.Equal("Admin", admin["Role"]);
-            Assert.Equal(UserSession.HashPassword("Lusaka#1"), admin["PasswordHash"]);
+            Assert.True(UserSession.VerifyPassword("Lusaka#1", admin["PasswordHash"].ToString()));
             Assert.StartsWith(DateTime.Now.ToString("yyyy-MM-dd"), admin["LastLogin"].ToString());
         }
 
@@ -79,6 +79,8 @@ namespace Point_of_sale.Tests
         {
             AddUser("mary", "kwacha", "Cashier");
             AddUser("john", "ngwee", "Cashier", active: false);
+            // a password stored before salted hashes: SHA-256 of "chipata" in hex
+            Sql("INSERT INTO Users (Username, PasswordHash, FullName, Role, IsActive) VALUES ('ruth', 'af8989782dd4bb2855913de4c324dbad61b90e9d43eee865dc37e1b0c7194b34', 'Ruth', 'Cashier', 1)");
             var login = new PosLoginForm();
             foreach (var (username, password, caption) in new[] { ("", "", "Login"), ("mary", "", "Login"), ("mary", "wrong", "Login Failed"),
                                                                   ("peter", "kwacha", "Login Failed"), ("john", "ngwee", "Login Failed") })
@@ -88,6 +90,9 @@ namespace Point_of_sale.Tests
             }
             Assert.False(UserSession.IsLoggedIn);
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM Users WHERE LastLogin IS NOT NULL"));
+            Ui.Fill(login, ("txtUsername", "ruth"), ("txtPassword", "chipata"));
+            Assert.Equal(new[] { "Open Shift" }, Ui.Answer(() => Ui.Click(login, "btnLogin_Click"), Ui.Reply(DialogResult.Cancel)));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM Users WHERE Username = 'ruth' AND LastLogin IS NOT NULL"));
         }
     }
 }

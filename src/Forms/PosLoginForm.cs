@@ -40,7 +40,7 @@ namespace Point_of_sale
                         cmd.Parameters.AddWithValue("@Username", username);
                         using (var reader = cmd.ExecuteReader())
                         {
-                            if (!reader.Read() || reader["PasswordHash"].ToString() != UserSession.HashPassword(txtPassword.Text))
+                            if (!reader.Read() || !UserSession.VerifyPassword(txtPassword.Text, reader["PasswordHash"].ToString()))
                             {
                                 MessageBox.Show("Invalid username or password.", "Login Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 txtPassword.Clear();

@@ -83,13 +83,15 @@ namespace Point_of_sale.Tests
         {
             Sql("INSERT INTO Settings VALUES ('DefaultKitchenPrinter', 'ReceiptPDF')");
 
-            string text = PrintedText(() => ReceiptPrinter.Instance.PrintKitchenOrder(Items, "ORD-7", "Table 3"));
+            var order = Items.Concat(Enumerable.Range(1, 12).Select(i => new OrderItem { ProductId = 10 + i, ProductName = "Side " + i, Quantity = 1 })).ToList();
+            string text = PrintedText(() => ReceiptPrinter.Instance.PrintKitchenOrder(order, "ORD-7", "Table 3"));
 
             Assert.Contains("KITCHEN ORDER", text);
             Assert.Contains("ORD-7", text);
             Assert.Contains("2x Chicken Burger", text);
             Assert.Contains("No onions", text);
             Assert.Contains("Table 3", text);
+            Assert.Contains("1x Side 12", text);   // the ticket grows with the order
         }
     }
 }

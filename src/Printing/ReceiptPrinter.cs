@@ -317,7 +317,7 @@ namespace Point_of_sale
 
                 using var doc = new PrintDocument();
                 doc.PrinterSettings.PrinterName = printerName;
-                doc.DefaultPageSettings.PaperSize = new PaperSize("KitchenOrder", 300, 400);
+                doc.DefaultPageSettings.PaperSize = new PaperSize("KitchenOrder", 300, 400 + items.Sum(i => string.IsNullOrEmpty(i.Components) ? 23 : 35));
                 doc.DefaultPageSettings.Margins = new Margins(10, 10, 10, 10);
                 doc.PrintPage += (sender, e) => DrawKitchenOrder(e.Graphics, items, orderNumber, tableNumber);
                 doc.Print();

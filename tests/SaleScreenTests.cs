@@ -186,12 +186,16 @@ namespace Point_of_sale.Tests
             {
                 var box = Ui.Get<TextBox>(form, "txtQuantity");
                 var order = Ui.Get<DataGridView>(form, "dgvOrder");
+                box.Text = "2";
                 Scan(form, "7001");
+                Scan(form, "7002");
+                Assert.Equal(2, Quantity(form, "Bread"));
+                Assert.Equal(1, Quantity(form, "Milk 1L"));
                 Ui.Select(order, "colItem", "Bread");
                 box.Text = "3";
                 Scan(form, "7002");
                 Assert.Equal(3, Quantity(form, "Bread"));
-                Assert.Equal(1, Quantity(form, "Milk 1L"));
+                Assert.Equal(2, Quantity(form, "Milk 1L"));
 
                 Ui.Select(order, "colItem", "Milk 1L");
                 box.Text = "";

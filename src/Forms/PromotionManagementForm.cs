@@ -344,7 +344,7 @@ namespace Point_of_sale
             cmbConditionValue = FormStyle.Input(new ComboBox { DropDownStyle = ComboBoxStyle.DropDown }, 635, 370, 125);
             cmbConditionType.SelectedIndexChanged += cmbConditionType_SelectedIndexChanged;
 
-            dgvRewards = FormStyle.Grid(460, 440, 420, 90, "Id");
+            dgvRewards = FormStyle.Grid(460, 440, 420, 90, "Id", "TargetCategory");
             dgvRewards.DataSource = rewards;
             cmbRewardType = List(460, 535, 95, "Percent", "Amount", "FreeItem");
             txtRewardValue = FormStyle.Input(new TextBox(), 560, 535, 55);

@@ -466,6 +466,7 @@ namespace Point_of_sale
             if (dgvOrder.SelectedRows.Count == 0 && int.TryParse(txtQuantity.Text, out int parsedQty) && parsedQty > 0)
             {
                 quantity = parsedQty;
+                txtQuantity.Text = "1"; // the next product counts one again
             }
 
             var existingItem = currentOrder.FirstOrDefault(item => item.ProductId == product.Id);

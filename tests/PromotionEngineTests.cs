@@ -52,8 +52,9 @@ namespace Point_of_sale.Tests
         }
 
         [Fact]
-        public void Rewards_PercentAmountAndFreeItemOnTheTotalOrAnItem()
+        public void Rewards_PercentAmountAndFreeItemOnTheTotalACategoryOrAnItem()
         {
+            Sql("INSERT INTO MenuCategories (Id, Name) VALUES (71, 'Food'), (72, 'Bakery')");
             Promo("percent of total", rewards: "('Percent', 10, 'Total', NULL)");
             Promo("amount off total", rewards: "('Amount', 5, 'Total', NULL)");
             Promo("percent of item", rewards: "('Percent', 15, 'Item', 2)");
@@ -61,6 +62,9 @@ namespace Point_of_sale.Tests
             Promo("free item", rewards: "('FreeItem', 0, 'Item', 1)");
             Promo("item not in cart", rewards: "('Amount', 3, 'Item', 9)");
             Promo("two rewards", rewards: "('Amount', 1, 'Total', NULL), ('Percent', 50, 'Item', 2)");
+            Promo("percent of food", rewards: "('Percent', 10, 'Category', 71)");
+            Promo("amount off food", rewards: "('Amount', 4, 'Category', 71)");
+            Promo("amount off bakery", rewards: "('Amount', 4, 'Category', 72)");
 
             var discounts = Apply();
 
@@ -71,18 +75,6 @@ namespace Point_of_sale.Tests
             Assert.Equal(25m, discounts["free item"]);
             Assert.Equal(7.25m, discounts["two rewards"]);
             Assert.False(discounts.ContainsKey("item not in cart"));
-        }
-
-        [Fact]
-        public void CategoryRewards_ApplyToTheItemsOfTheTargetCategoryOnly()
-        {
-            Sql("INSERT INTO MenuCategories (Id, Name) VALUES (71, 'Food'), (72, 'Bakery')");
-            Promo("percent of food", rewards: "('Percent', 10, 'Category', 71)");
-            Promo("amount off food", rewards: "('Amount', 4, 'Category', 71)");
-            Promo("amount off bakery", rewards: "('Amount', 4, 'Category', 72)");
-
-            var discounts = Apply();
-
             Assert.Equal(5m, discounts["percent of food"]);
             Assert.Equal(4m, discounts["amount off food"]);
             Assert.False(discounts.ContainsKey("amount off bakery"));

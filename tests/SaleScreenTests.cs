@@ -89,6 +89,10 @@ namespace Point_of_sale.Tests
             Assert.Equal(8L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
         }
 
+        /// <summary>Makes every insert into the table fail, as a full disk would</summary>
+        private static void FailInserts(string table) =>
+            Sql($"CREATE TRIGGER fail_{table} BEFORE INSERT ON {table} BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+
         private static readonly Action<Form> Hold = hold =>
         {
             Ui.Fill(hold, ("txtHoldName", "Mr Zulu"));
@@ -102,12 +106,12 @@ namespace Point_of_sale.Tests
             {
                 Scan(form, "7002");
                 Scan(form, "7002");
-                Sql("CREATE TRIGGER full BEFORE INSERT ON HeldSales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+                FailInserts("HeldSales");
                 var captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), Hold);
                 Assert.Equal(new[] { "Hold Sale", "" }, captions);
                 Assert.Equal("Total: ZMW 34.80", Ui.Get<Label>(form, "lblTotal").Text);
 
-                Sql("DROP TRIGGER full");
+                Sql("DROP TRIGGER fail_HeldSales");
                 captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), Hold);
                 Assert.Equal(new[] { "Hold Sale", "Success" }, captions);
                 Assert.Equal("Total: ZMW 0.00", Ui.Get<Label>(form, "lblTotal").Text);
@@ -126,7 +130,7 @@ namespace Point_of_sale.Tests
         [Fact]
         public void FailedSaleWrites_KeepTheOrderAndReportNoSuccess()
         {
-            Sql("CREATE TRIGGER full BEFORE INSERT ON Sales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+            FailInserts("Sales");
             using (var form = Shown(new CashierDashboardForm()))
             {
                 Scan(form, "7001");
@@ -142,12 +146,12 @@ namespace Point_of_sale.Tests
                 Assert.Equal(new[] { "Payment", "Error" }, captions);
                 Assert.Equal("Total: ZMW 23.20", Ui.Get<Label>(form, "lblTotal").Text);
 
-                Sql("CREATE TRIGGER held BEFORE INSERT ON HeldSales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+                FailInserts("HeldSales");
                 captions = Ui.Answer(() => Ui.Click(form, "btnHoldSale_Click"), Hold);
                 Assert.Equal(new[] { "Hold Sale", "" }, captions);
                 Assert.Equal("Total: ZMW 23.20", Ui.Get<Label>(form, "lblTotal").Text);
 
-                Sql("CREATE TRIGGER quote BEFORE INSERT ON SavedSales BEGIN SELECT RAISE(FAIL, 'disk full'); END");
+                FailInserts("SavedSales");
                 captions = Ui.Answer(() => Ui.Click(form, "btnSaveSale_Click"), save =>
                 {
                     Ui.Fill(save, ("txtCustomerName", "Mrs Phiri"));

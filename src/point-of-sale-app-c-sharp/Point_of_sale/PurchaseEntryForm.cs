@@ -97,7 +97,6 @@ namespace Point_of_sale
             if (existing != null)
             {
                 existing.Quantity += qty;
-                existing.UnitCost = unitCost;
             }
             else
             {

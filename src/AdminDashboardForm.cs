@@ -331,7 +331,7 @@ namespace Point_of_sale
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Ignore comparison loading errors
             }
@@ -361,7 +361,7 @@ namespace Point_of_sale
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Ignore category loading errors
             }
@@ -554,7 +554,7 @@ namespace Point_of_sale
                 if (maxSales == 0) maxSales = 1;
 
                 // Calculate bar properties
-                float chart_height_factor = height / (float)maxSales;
+                float chartHeightFactor = height / (float)maxSales;
                 int barWidth = Math.Max(5, width / 7 - 10);
 
                 // Colors for bars
@@ -566,7 +566,7 @@ namespace Point_of_sale
                 // Draw bars
                 for (int i = 0; i < sales.Count; i++)
                 {
-                    int barHeight = (int)((float)sales[i] * chart_height_factor);
+                    int barHeight = (int)((float)sales[i] * chartHeightFactor);
                     int barX = margin + (i * (width / 7)) + 5;
                     int barY = margin + height - barHeight;
 

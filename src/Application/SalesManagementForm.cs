@@ -107,11 +107,7 @@ namespace Point_of_sale
                                 decimal total = Convert.ToDecimal(reader["TotalAmount"]);
                                 decimal cost = reader["TotalCost"] != DBNull.Value ? Convert.ToDecimal(reader["TotalCost"]) : 0;
 
-                                var saleDateValue = reader["SaleDate"];
-                                DateTime parsedSaleDate;
-                                DateTime saleDate = saleDateValue != null && !string.IsNullOrEmpty(saleDateValue.ToString())
-                                    ? (DateTime.TryParse(saleDateValue.ToString(), out parsedSaleDate) ? parsedSaleDate : DateTime.MinValue)
-                                    : DateTime.MinValue;
+                                DateTime saleDate = DateTime.TryParse(reader["SaleDate"].ToString(), out DateTime parsedSaleDate) ? parsedSaleDate : DateTime.MinValue;
 
                                 sales.Add(new Sale
                                 {
@@ -359,48 +355,48 @@ namespace Point_of_sale
             var normalFont = new Font("Arial", 9);
 
             int yPos = 20;
-            int yLeftMargin = 50;
+            int leftMargin = 50;
 
             // Title
-            g.DrawString("ROLADED POS - Sales Report", titleFont, Brushes.Black, yLeftMargin, yPos);
+            g.DrawString("ROLADED POS - Sales Report", titleFont, Brushes.Black, leftMargin, yPos);
             yPos += 40;
 
             // Date range
-            g.DrawString($"Report Period: {dtpFromDate.Value:yyyy-MM-dd} to {dtpToDate.Value:yyyy-MM-dd}", subtitleFont, Brushes.Black, yLeftMargin, yPos);
+            g.DrawString($"Report Period: {dtpFromDate.Value:yyyy-MM-dd} to {dtpToDate.Value:yyyy-MM-dd}", subtitleFont, Brushes.Black, leftMargin, yPos);
             yPos += 30;
 
             // Summary Stats (using labels as source of truth)
-            g.DrawString($"Today Net Sales: {lblTodaySales.Text}", subtitleFont, Brushes.Black, yLeftMargin, yPos);
+            g.DrawString($"Today Net Sales: {lblTodaySales.Text}", subtitleFont, Brushes.Black, leftMargin, yPos);
             yPos += 20;
-            g.DrawString($"Total Refunds: {lblTotalRefunds.Text}", subtitleFont, Brushes.Black, yLeftMargin, yPos);
+            g.DrawString($"Total Refunds: {lblTotalRefunds.Text}", subtitleFont, Brushes.Black, leftMargin, yPos);
             yPos += 20;
-            g.DrawString($"Week Net Sales: {lblWeekSales.Text}", subtitleFont, Brushes.Black, yLeftMargin, yPos);
+            g.DrawString($"Week Net Sales: {lblWeekSales.Text}", subtitleFont, Brushes.Black, leftMargin, yPos);
             yPos += 20;
-            g.DrawString($"Month Net Sales: {lblMonthSales.Text}", subtitleFont, Brushes.Black, yLeftMargin, yPos);
+            g.DrawString($"Month Net Sales: {lblMonthSales.Text}", subtitleFont, Brushes.Black, leftMargin, yPos);
             yPos += 20;
-            g.DrawString($"Total Transactions: {lblTotalTransactions.Text}", subtitleFont, Brushes.Black, yLeftMargin, yPos);
+            g.DrawString($"Total Transactions: {lblTotalTransactions.Text}", subtitleFont, Brushes.Black, leftMargin, yPos);
             yPos += 40;
 
             // Table Header
-            g.DrawString("Receipt #", subtitleFont, Brushes.Black, yLeftMargin, yPos);
-            g.DrawString("Date", subtitleFont, Brushes.Black, yLeftMargin + 100, yPos);
-            g.DrawString("Cashier", subtitleFont, Brushes.Black, yLeftMargin + 200, yPos);
-            g.DrawString("Payment", subtitleFont, Brushes.Black, yLeftMargin + 300, yPos);
-            g.DrawString("Gross", subtitleFont, Brushes.Black, yLeftMargin + 400, yPos);
-            g.DrawString("Refund", subtitleFont, Brushes.Black, yLeftMargin + 480, yPos);
-            g.DrawString("Net", subtitleFont, Brushes.Black, yLeftMargin + 560, yPos);
+            g.DrawString("Receipt #", subtitleFont, Brushes.Black, leftMargin, yPos);
+            g.DrawString("Date", subtitleFont, Brushes.Black, leftMargin + 100, yPos);
+            g.DrawString("Cashier", subtitleFont, Brushes.Black, leftMargin + 200, yPos);
+            g.DrawString("Payment", subtitleFont, Brushes.Black, leftMargin + 300, yPos);
+            g.DrawString("Gross", subtitleFont, Brushes.Black, leftMargin + 400, yPos);
+            g.DrawString("Refund", subtitleFont, Brushes.Black, leftMargin + 480, yPos);
+            g.DrawString("Net", subtitleFont, Brushes.Black, leftMargin + 560, yPos);
             yPos += 25;
 
             // Sales data as filtered on screen, continued on further pages
             foreach (var sale in ((List<Sale>)dgvSales.DataSource).Skip(printSaleIndex))
             {
-                g.DrawString(sale.ReceiptNumber, normalFont, Brushes.Black, yLeftMargin, yPos);
-                g.DrawString(sale.SaleDate.ToString("yyyy-MM-dd"), normalFont, Brushes.Black, yLeftMargin + 100, yPos);
-                g.DrawString(sale.CashierName, normalFont, Brushes.Black, yLeftMargin + 200, yPos);
-                g.DrawString(sale.PaymentMethod, normalFont, Brushes.Black, yLeftMargin + 300, yPos);
-                g.DrawString(CurrencyHelper.Format(sale.TotalAmount, true), normalFont, Brushes.Black, yLeftMargin + 400, yPos);
-                g.DrawString(CurrencyHelper.Format(sale.RefundedAmount, true), normalFont, Brushes.Crimson, yLeftMargin + 480, yPos);
-                g.DrawString(CurrencyHelper.Format(sale.NetSales, true), normalFont, Brushes.Black, yLeftMargin + 560, yPos);
+                g.DrawString(sale.ReceiptNumber, normalFont, Brushes.Black, leftMargin, yPos);
+                g.DrawString(sale.SaleDate.ToString("yyyy-MM-dd"), normalFont, Brushes.Black, leftMargin + 100, yPos);
+                g.DrawString(sale.CashierName, normalFont, Brushes.Black, leftMargin + 200, yPos);
+                g.DrawString(sale.PaymentMethod, normalFont, Brushes.Black, leftMargin + 300, yPos);
+                g.DrawString(CurrencyHelper.Format(sale.TotalAmount, true), normalFont, Brushes.Black, leftMargin + 400, yPos);
+                g.DrawString(CurrencyHelper.Format(sale.RefundedAmount, true), normalFont, Brushes.Crimson, leftMargin + 480, yPos);
+                g.DrawString(CurrencyHelper.Format(sale.NetSales, true), normalFont, Brushes.Black, leftMargin + 560, yPos);
                 yPos += 20;
                 printSaleIndex++;
 
@@ -416,7 +412,7 @@ namespace Point_of_sale
             // Footer
             yPos = e.MarginBounds.Height - 30;
             g.DrawString($"Generated on {DateTime.Now:yyyy-MM-dd HH:mm:ss} by {UserSession.GetDisplayName()}", 
-                normalFont, Brushes.Gray, yLeftMargin, yPos);
+                normalFont, Brushes.Gray, leftMargin, yPos);
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -143,8 +143,8 @@ namespace Point_of_sale
             g.DrawString(bizAddress, smallFont, Brushes.Black, new RectangleF(leftMargin, y, pageWidth, 30), new StringFormat { Alignment = StringAlignment.Center });
             y += 15;
             
-            string tell = "Tell: " + businessInfo.Phone;
-            g.DrawString(tell, smallFont, Brushes.Black, new RectangleF(leftMargin, y, pageWidth, 15), new StringFormat { Alignment = StringAlignment.Center });
+            string phone = "Tell: " + businessInfo.Phone;
+            g.DrawString(phone, smallFont, Brushes.Black, new RectangleF(leftMargin, y, pageWidth, 15), new StringFormat { Alignment = StringAlignment.Center });
             y += 12;
             
             string tpin = "TPIN: " + businessInfo.TPIN;

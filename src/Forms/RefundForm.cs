@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Drawing;
 using System.Windows.Forms;
-using Point_of_sale;
 
 namespace Point_of_sale
 {
@@ -109,7 +108,6 @@ namespace Point_of_sale
                                 originalTotal = Convert.ToDecimal(reader["TotalAmount"]);
                                 string saleDate = reader["SaleDate"].ToString() ?? "";
                                 string cashier = reader["CashierName"]?.ToString() ?? "Unknown";
-                                string paymentMethod = reader["PaymentMethod"]?.ToString();
 
                                 lblSaleInfo.ForeColor = Color.FromArgb(39, 174, 96);
                                 lblSaleInfo.Text = $"✓ {saleDate} | {CurrencyHelper.Format(originalTotal, true)} | {cashier}";

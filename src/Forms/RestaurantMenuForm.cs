@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Point_of_sale;
 
 namespace Point_of_sale
 {
@@ -878,7 +877,7 @@ namespace Point_of_sale
                     // Auto-open drawer for Cash payments if enabled and hardware connection exists
                     if (paymentMethod.Equals("Cash", StringComparison.OrdinalIgnoreCase) && CashDrawerHelper.ShouldOpenOnCashPayment())
                     {
-                        CashDrawerHelper.OpenDrawer(true); // true for auto-payment (silent)
+                        CashDrawerHelper.OpenDrawer(true); // true: simulation mode shows its message
                     }
 
                     // Extract discount amount from UI string

@@ -40,7 +40,7 @@ namespace Point_of_sale
 
             LoadShiftData();
             
-            // ✅ Apply touch optimization
+            // Apply touch optimization
             if (TouchScreenHelper.IsTouchScreen)
             {
                 WindowState = FormWindowState.Maximized;

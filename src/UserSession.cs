@@ -15,6 +15,9 @@ namespace Point_of_sale
 
         public static bool IsLoggedIn => !string.IsNullOrEmpty(Username);
 
+        // PBKDF2 rounds of a salted Users.PasswordHash: HashPassword and VerifyPassword must agree
+        private const int PasswordHashRounds = 100000;
+
         public static void Login(int userId, string username, string fullName, string role)
         {
             UserId = userId;
@@ -43,7 +46,7 @@ namespace Point_of_sale
         /// </summary>
         public static string HashPassword(string password)
         {
-            using (var pbkdf2 = new System.Security.Cryptography.Rfc2898DeriveBytes(password, 16, 100000, System.Security.Cryptography.HashAlgorithmName.SHA256))
+            using (var pbkdf2 = new System.Security.Cryptography.Rfc2898DeriveBytes(password, 16, PasswordHashRounds, System.Security.Cryptography.HashAlgorithmName.SHA256))
             {
                 return Convert.ToBase64String(pbkdf2.Salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
             }
@@ -63,7 +66,7 @@ namespace Point_of_sale
                     return BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant() == storedHash;
                 }
             }
-            using (var pbkdf2 = new System.Security.Cryptography.Rfc2898DeriveBytes(password, Convert.FromBase64String(parts[0]), 100000, System.Security.Cryptography.HashAlgorithmName.SHA256))
+            using (var pbkdf2 = new System.Security.Cryptography.Rfc2898DeriveBytes(password, Convert.FromBase64String(parts[0]), PasswordHashRounds, System.Security.Cryptography.HashAlgorithmName.SHA256))
             {
                 return Convert.ToBase64String(pbkdf2.GetBytes(32)) == parts[1];
             }

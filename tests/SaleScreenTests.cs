@@ -11,7 +11,7 @@ namespace Point_of_sale.Tests
         {
             UserSession.Login(2, "mary", "Mary Banda", "Cashier");
             Sql("INSERT INTO Shifts (CashierId, CashierName, StartTime, OpeningBalance, Status) VALUES (2, 'Mary Banda', '2026-01-01 08:00:00', 100, 'Open')");
-            Sql("INSERT INTO Products (Id, Name, Barcode, Price, CostPrice, Stock, Category) VALUES (1, 'Bread', '7001', 20, 14, 10, 'Bakery'), (2, 'Milk 1L', '7002', 15, 11, 5, 'Dairy')");
+            Sql("INSERT INTO Products (Id, Name, Barcode, Price, CostPrice, Stock, Category) VALUES (1, 'Bread', '7001', 20, 14, 10, 'Bakery'), (2, 'Milk 1L', '7002', 15, 11, 5, 'Dairy'), (3, 'Rice 1kg', '7003', 30, 25, 5, 'Grocery')");
         }
 
         private static void Scan(CashierDashboardForm form, string barcode)
@@ -62,6 +62,14 @@ namespace Point_of_sale.Tests
                 Assert.Equal(new[] { "DORVADEX POS - Process Refund", "Confirm Refund", "Refund Complete" }, captions);
                 Assert.Equal(10L, Scalar("SELECT Stock FROM Products WHERE Id = 1"));
                 Assert.Equal(20m, Convert.ToDecimal(Scalar("SELECT RefundAmount FROM Refunds")));
+
+                // the order cleared while its last line was selected: the next product is its one line
+                foreach (var barcode in new[] { "7001", "7002", "7003" }) Scan(form, barcode);
+                Ui.Select(Ui.Get<DataGridView>(form, "dgvOrder"), "colItem", "Rice 1kg");
+                Ui.Answer(() => Ui.Click(form, "btnClearOrder_Click"), Ui.Reply(DialogResult.Yes));
+                Assert.Empty(Ui.Answer(() => Scan(form, "7002")));
+                Assert.Single(Ui.Get<DataGridView>(form, "dgvOrder").Rows.Cast<DataGridViewRow>());
+                Assert.Equal("Total: ZMW 17.40", Ui.Get<Label>(form, "lblTotal").Text);
             }
         }
 
@@ -80,6 +88,15 @@ namespace Point_of_sale.Tests
 
                 var captions = Ui.Answer(() => Ui.Click(form, "btnPayCash_Click"), Pay("50"));
                 Assert.Equal(new[] { "Payment", "Printer Not Configured", "Receipt" }, captions);
+
+                // the order cleared while its last line was selected: the next item is its one line
+                Ui.Get<Button>(form, "btnAll").PerformClick();
+                foreach (var name in new[] { "Bread", "Milk 1L", "Rice 1kg" }) Ui.ClickControl(Item(form, name));
+                Ui.Select(Ui.Get<DataGridView>(form, "dgvOrder"), "colItem", "Rice 1kg");
+                Ui.Answer(() => Ui.Click(form, "btnClear_Click"), Ui.Reply(DialogResult.Yes));
+                Ui.ClickControl(Item(form, "Milk 1L"));
+                Assert.Single(Ui.Get<DataGridView>(form, "dgvOrder").Rows.Cast<DataGridViewRow>());
+                Assert.Equal("Total: ZMW 17.40", Ui.Get<Label>(form, "lblTotal").Text);
             }
 
             var sale = DatabaseHelper.GetDataTable("SELECT * FROM Sales").Rows[0];

@@ -415,6 +415,8 @@ namespace Point_of_sale
 
             // Clear the grid first
             dgvOrder.DataSource = null;
+            // A new binding for the list: the old one keeps a place that may now lie past its end
+            dgvOrder.BindingContext = new BindingContext();
 
             // Rebind the list to force refresh
             dgvOrder.DataSource = currentOrder;

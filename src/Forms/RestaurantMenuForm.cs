@@ -728,6 +728,8 @@ namespace Point_of_sale
         {
             var selected = dgvOrder.SelectedRows.Count > 0 ? dgvOrder.SelectedRows[0].DataBoundItem as OrderItem : null;
             dgvOrder.DataSource = null;
+            // A new binding for the list: the old one keeps a place that may now lie past its end
+            dgvOrder.BindingContext = new BindingContext();
             dgvOrder.DataSource = currentOrder;
             // Keep the row the user selected, and select no other
             dgvOrder.ClearSelection();

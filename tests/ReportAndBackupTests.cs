@@ -52,6 +52,7 @@ namespace Point_of_sale.Tests
         public void Promotion_SavedThroughTheFormIsAppliedAtOnce()
         {
             Sql("INSERT INTO Products (Id, Name, Price, Stock, Category) VALUES (1, 'Chicken Burger', 45, 20, 'Food'), (2, 'Coke', 15, 50, 'Drinks')");
+            Sql("INSERT INTO MenuCategories (Id, Name) VALUES (1, 'Food'), (2, 'Drinks')");
             var cart = new System.Collections.Generic.List<OrderItem>
             {
                 new OrderItem { ProductId = 1, ProductName = "Chicken Burger", Quantity = 2, UnitPrice = 45, TotalPrice = 90, Category = "Food" },
@@ -86,6 +87,19 @@ namespace Point_of_sale.Tests
                 Ui.Answer(() => Ui.Click(form, "btnDelete_Click"), Ui.Reply(DialogResult.Yes));
                 Assert.Empty(PromotionEngine.CalculateDiscounts(cart));
                 Assert.Equal(0L, Count("SELECT COUNT(*) FROM PromotionRewards"));
+
+                // a Category reward takes its share off that category's items only, and keeps its category when saved again
+                Ui.Get<TextBox>(form, "txtName").Text = "Drinks week";
+                Ui.Get<ComboBox>(form, "cmbRewardType").SelectedItem = "Percent";
+                Ui.Get<TextBox>(form, "txtRewardValue").Text = "20";
+                Ui.Get<ComboBox>(form, "cmbAppliesTo").SelectedItem = "Category";
+                Ui.Get<ComboBox>(form, "cmbRewardProduct").SelectedIndex = 0; // Drinks
+                Ui.Click(form, "btnAddReward_Click");
+                Ui.Answer(() => Ui.Click(form, "btnSave_Click"));
+                Assert.Equal(3m, Assert.Single(PromotionEngine.CalculateDiscounts(cart)).Amount);
+                Ui.Select(Ui.Get<DataGridView>(form, "dgvPromotions"), "Name", "Drinks week");
+                Ui.Answer(() => Ui.Click(form, "btnSave_Click"));
+                Assert.Equal(3m, Assert.Single(PromotionEngine.CalculateDiscounts(cart)).Amount);
             }
         }
 
@@ -100,6 +114,8 @@ namespace Point_of_sale.Tests
                 Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnSave_Click")));
                 Ui.Get<ComboBox>(form, "cmbAppliesTo").SelectedItem = "Item";
                 Ui.Get<TextBox>(form, "txtRewardValue").Text = "10";
+                Assert.Equal(new[] { "Invalid Reward" }, Ui.Answer(() => Ui.Click(form, "btnAddReward_Click")));
+                Ui.Get<ComboBox>(form, "cmbAppliesTo").SelectedItem = "Category"; // and no menu category to choose
                 Assert.Equal(new[] { "Invalid Reward" }, Ui.Answer(() => Ui.Click(form, "btnAddReward_Click")));
                 Ui.Get<ComboBox>(form, "cmbConditionType").SelectedItem = "Quantity";
                 Ui.Get<ComboBox>(form, "cmbConditionValue").Text = "many";

@@ -41,6 +41,7 @@ namespace Point_of_sale
         private readonly BindingList<PromotionReward> rewards = new BindingList<PromotionReward>();
         private List<Product> products = new List<Product>();
         private List<string> categories = new List<string>();
+        private DataTable menuCategories = new DataTable();
         private int? selectedPromotionId;
 
         public PromotionManagementForm()
@@ -57,7 +58,14 @@ namespace Point_of_sale
                 .Select(r => new Product { Id = Convert.ToInt32(r["Id"]), Name = r["Name"].ToString() }).ToList();
             categories = DatabaseHelper.GetDataTable(@"SELECT Name FROM MenuCategories UNION 
                 SELECT Category FROM Products WHERE IFNULL(Category, '') <> '' ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToList();
-            cmbRewardProduct.DataSource = products.ToList();
+            menuCategories = DatabaseHelper.GetDataTable("SELECT Id, Name FROM MenuCategories ORDER BY DisplayOrder, Name");
+            cmbAppliesTo_SelectedIndexChanged(this, EventArgs.Empty);
+        }
+
+        private void cmbAppliesTo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // the box beside it names the reward's target: a menu category, or else a product
+            cmbRewardProduct.DataSource = cmbAppliesTo.SelectedItem?.ToString() == "Category" ? (object)menuCategories : products.ToList();
             cmbRewardProduct.DisplayMember = "Name";
         }
 
@@ -182,6 +190,8 @@ namespace Point_of_sale
                 error = "Please enter the reward's value (a number of at least 0).";
             else if (appliesTo == "Item" && !(cmbRewardProduct.SelectedItem is Product))
                 error = "Please choose the product the reward applies to.";
+            else if (appliesTo == "Category" && !(cmbRewardProduct.SelectedItem is DataRowView))
+                error = "Please choose the category the reward applies to.";
             if (error != null)
             {
                 MessageBox.Show(error, "Invalid Reward", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -192,7 +202,8 @@ namespace Point_of_sale
                 RewardType = type,
                 Value = value,
                 AppliesTo = appliesTo,
-                TargetId = appliesTo == "Item" ? (cmbRewardProduct.SelectedItem as Product)?.Id : null
+                TargetId = appliesTo == "Item" ? (cmbRewardProduct.SelectedItem as Product)?.Id
+                    : appliesTo == "Category" ? Convert.ToInt32(((DataRowView)cmbRewardProduct.SelectedItem)["Id"]) : (int?)null
             });
         }
 
@@ -348,7 +359,8 @@ namespace Point_of_sale
             dgvRewards.DataSource = rewards;
             cmbRewardType = List(460, 535, 95, "Percent", "Amount", "FreeItem");
             txtRewardValue = FormStyle.Input(new TextBox(), 560, 535, 55);
-            cmbAppliesTo = List(620, 535, 70, "Total", "Item");
+            cmbAppliesTo = List(620, 535, 70, "Total", "Category", "Item");
+            cmbAppliesTo.SelectedIndexChanged += cmbAppliesTo_SelectedIndexChanged;
             cmbRewardProduct = FormStyle.Input(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 695, 535, 115);
 
             Controls.AddRange(new Control[] {

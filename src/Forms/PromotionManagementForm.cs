@@ -359,9 +359,9 @@ namespace Point_of_sale
             dgvRewards.DataSource = rewards;
             cmbRewardType = List(460, 535, 95, "Percent", "Amount", "FreeItem");
             txtRewardValue = FormStyle.Input(new TextBox(), 560, 535, 55);
-            cmbAppliesTo = List(620, 535, 70, "Total", "Category", "Item");
+            cmbAppliesTo = List(620, 535, 85, "Total", "Category", "Item");
             cmbAppliesTo.SelectedIndexChanged += cmbAppliesTo_SelectedIndexChanged;
-            cmbRewardProduct = FormStyle.Input(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 695, 535, 115);
+            cmbRewardProduct = FormStyle.Input(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 710, 535, 100);
 
             Controls.AddRange(new Control[] {
                 dgvPromotions,

@@ -11,7 +11,7 @@ namespace Point_of_sale
 {
     /// <summary>
     /// Promotions with their conditions and rewards, stored as PromotionEngine reads them.
-    /// The admin dashboard shows it inside its main panel.
+    /// The admin dashboard opens it as a dialog.
     /// </summary>
     public class PromotionManagementForm : Form
     {

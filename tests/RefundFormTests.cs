@@ -51,6 +51,23 @@ namespace Point_of_sale.Tests
         }
 
         [Fact]
+        public void TickingARow_CountsItInTheRefundTotalAtOnce()
+        {
+            using (var form = Shown(new RefundForm()))
+            {
+                Ui.Get<TextBox>(form, "txtReceiptNumber").Text = "R-100";
+                Ui.Click(form, "btnSearch_Click");
+                var grid = Ui.Get<DataGridView>(form, "dgvItems");
+                grid.CurrentCell = grid.Rows[1].Cells["colSelect"];
+                var box = grid.GetCellDisplayRectangle(grid.CurrentCell.ColumnIndex, 1, false);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+                foreach (var handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    typeof(DataGridView).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+                Assert.Equal("Refund: ZMW 35.00", Ui.Get<Label>(form, "lblRefundTotal").Text);
+            }
+        }
+
+        [Fact]
         public void RepeatedRefunds_AreLimitedToWhatIsLeft()
         {
             Refund((0, "1"));
@@ -82,6 +99,11 @@ namespace Point_of_sale.Tests
             Assert.Equal(new[] { "Not Found" }, Ui.Answer(() => Ui.Click(form, "btnSearch_Click")));
             Ui.Get<TextBox>(form, "txtReceiptNumber").Text = "R-100";
             Ui.Click(form, "btnSearch_Click");
+            Assert.Equal(new[] { "No Items Selected" }, Ui.Answer(() => Ui.Click(form, "btnProcessRefund_Click")));
+            // a ticked row with no quantity is no item either
+            var grid = Ui.Get<DataGridView>(form, "dgvItems");
+            grid.Rows[0].Cells["colSelect"].Value = true;
+            grid.Rows[0].Cells["colRefundQty"].Value = "0";
             Assert.Equal(new[] { "No Items Selected" }, Ui.Answer(() => Ui.Click(form, "btnProcessRefund_Click")));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM Refunds"));
         }

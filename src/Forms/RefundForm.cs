@@ -278,7 +278,8 @@ namespace Point_of_sale
                     if (item != null)
                     {
                         int refundQty = 0;
-                        if (int.TryParse(row.Cells["colRefundQty"].Value?.ToString(), out refundQty))
+                        // a ticked row with no quantity is left out, as the refund total leaves it out
+                        if (int.TryParse(row.Cells["colRefundQty"].Value?.ToString(), out refundQty) && refundQty > 0)
                         {
                             refundQty = Math.Min(refundQty, item.AvailableQuantity);
                             refundQty = Math.Max(refundQty, 1);
@@ -621,6 +622,8 @@ namespace Point_of_sale
             dgvItems.Size = new Size(664, 175);
             dgvItems.TabIndex = 0;
             dgvItems.CellValueChanged += dgvItems_CellValueChanged;
+            // a ticked box counts at once, not only when the cell is left
+            dgvItems.CellContentClick += (s, e) => { if (e.ColumnIndex == colSelect.Index) dgvItems.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             // 
             // colSelect
             // 

@@ -36,6 +36,7 @@ namespace Point_of_sale.Tests
                 int milk = products.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Name"].Value.Equals("Milk 1L")).Index;
                 Ui.Call(form, "dgvProducts_CellDoubleClick", products, new DataGridViewCellEventArgs(1, milk));
                 Assert.Equal("Total: ZMW 40.60", Ui.Get<Label>(form, "lblTotal").Text);
+                Assert.Contains("Cashier: Mary Banda\n", (string)Ui.Call(form, "GenerateReceipt", "Cash", 50m, 9.4m, "R-1"));
 
                 var captions = Ui.Answer(() => Ui.Click(form, "btnCashPayment_Click"), Pay("50"));
                 Assert.Equal(new[] { "Payment", "Printer Not Configured", "Payment Complete" }, captions);
@@ -76,10 +77,16 @@ namespace Point_of_sale.Tests
         [Fact]
         public void RestaurantSale_WithATable_IsStoredForThatTable()
         {
+            Sql("INSERT INTO Products (Id, Name, Price, Stock, Category) VALUES (4, 'Samosa', 8, 9, '')");
             using (var form = Shown(new RestaurantMenuForm()))
             {
                 Ui.Get<ComboBox>(form, "cmbTable").SelectedItem = "Table 3";
                 var menu = Ui.Get<FlowLayoutPanel>(form, "pnlFoodItems");
+                var uncategorized = menu.Controls.OfType<Button>().First(b => b.Text == "Uncategorized");
+                uncategorized.PerformClick();
+                Assert.Equal(new[] { "Samosa" }, menu.Controls.OfType<Panel>().Select(p => p.Controls.OfType<Label>().First().Text));
+                Assert.True(uncategorized.IsDisposed);
+                Ui.Get<Button>(form, "btnBackToCategories").PerformClick();
                 menu.Controls.OfType<Button>().First(b => b.Text == "Bakery").PerformClick();
                 var bread = menu.Controls.OfType<Panel>().First(p => p.Controls.OfType<Label>().Any(l => l.Text == "Bread"));
                 Ui.ClickControl(bread);

@@ -1121,7 +1121,7 @@ namespace Point_of_sale
             string receipt = "===== DORVADEX POS =====\n";
             receipt += "Receipt #: " + receiptNumber + "\n";
             receipt += $"Date: {DateTime.Now:yyyy-MM-dd HH:mm:ss}\n";
-            receipt += "Cashier: Admin\n";
+            receipt += $"Cashier: {UserSession.GetDisplayName()}\n";
             receipt += "========================\n";
             receipt += "Items:\n";
 

@@ -290,6 +290,12 @@ namespace Point_of_sale
 
         private void CreateFoodButtons()
         {
+            // the buttons of the level shown before, with the pictures loaded for them
+            foreach (Control old in pnlFoodItems.Controls.Cast<Control>().ToList())
+            {
+                foreach (PictureBox picture in old.Controls.OfType<PictureBox>()) picture.Image?.Dispose();
+                old.Dispose();
+            }
             pnlFoodItems.Controls.Clear();
 
             if (currentMenuLevel == 1)
@@ -351,7 +357,7 @@ namespace Point_of_sale
         {
             var productsInCategory = products.Where(p => p.Category == category).ToList();
 
-            if (string.IsNullOrEmpty(category) || category == "All Items")
+            if (category == "All Items")
             {
                 productsInCategory = products;
             }

@@ -146,6 +146,8 @@ namespace Point_of_sale
             }
             catch (Exception)
             {
+                // a promotion without its conditions or rewards must not apply
+                _activePromotions.Clear();
             }
         }
 

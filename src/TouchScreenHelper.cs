@@ -11,6 +11,9 @@ namespace Point_of_sale
         private static extern int GetSystemMetrics(int nIndex);
 
         private const int SM_TABLETPC = 86;
+        private const int SM_DIGITIZER = 94;
+        private const int NID_INTEGRATED_TOUCH = 0x01;
+        private const int NID_EXTERNAL_TOUCH = 0x02;
 
         public static bool IsTabletDevice
         {
@@ -33,7 +36,7 @@ namespace Point_of_sale
             {
                 try
                 {
-                    return IsTabletDevice;
+                    return (GetSystemMetrics(SM_DIGITIZER) & (NID_INTEGRATED_TOUCH | NID_EXTERNAL_TOUCH)) != 0;
                 }
                 catch
                 {
@@ -210,7 +213,7 @@ namespace Point_of_sale
         /// </summary>
         public static void SetPlaceholder(this TextBox box, string text)
         {
-            var hint = new Label { Text = text, ForeColor = Color.Gray, AutoSize = true, Location = new Point(1, 1), Cursor = Cursors.IBeam };
+            var hint = new Label { Text = text, ForeColor = Color.Gray, AutoSize = true, Location = new Point(1, 1), Cursor = Cursors.IBeam, Visible = box.TextLength == 0 };
             hint.Click += (s, e) => box.Focus();
             box.TextChanged += (s, e) => hint.Visible = box.TextLength == 0;
             box.Controls.Add(hint);
@@ -222,6 +225,7 @@ namespace Point_of_sale
 
             try
             {
+                Color original = button.BackColor;
                 button.MouseDown += (sender, e) =>
                 {
                     if (sender is Button b)
@@ -234,7 +238,7 @@ namespace Point_of_sale
                 {
                     if (sender is Button b)
                     {
-                        b.BackColor = SystemColors.Control;
+                        b.BackColor = original;
                     }
                 };
             }

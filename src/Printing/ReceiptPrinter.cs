@@ -107,11 +107,11 @@ namespace Point_of_sale
         {
             if (g == null) return;
 
-            var titleFont = new Font("Arial", 12, FontStyle.Bold);
-            var headerFont = new Font("Arial", 9, FontStyle.Bold);
-            var normalFont = new Font("Arial", 8);
-            var smallFont = new Font("Arial", 7);
-            var italicFont = new Font("Arial", 7, FontStyle.Italic);
+            using var titleFont = new Font("Arial", 12, FontStyle.Bold);
+            using var headerFont = new Font("Arial", 9, FontStyle.Bold);
+            using var normalFont = new Font("Arial", 8);
+            using var smallFont = new Font("Arial", 7);
+            using var italicFont = new Font("Arial", 7, FontStyle.Italic);
 
             float y = 10;
             float leftMargin = 10;
@@ -152,7 +152,8 @@ namespace Point_of_sale
             y += 15;
 
             // Invoice Header
-            g.DrawString("Invoice", new Font("Arial", 14, FontStyle.Bold | FontStyle.Italic), Brushes.Black, new RectangleF(leftMargin, y, pageWidth, 25), new StringFormat { Alignment = StringAlignment.Center });
+            using var invoiceFont = new Font("Arial", 14, FontStyle.Bold | FontStyle.Italic);
+            g.DrawString("Invoice", invoiceFont, Brushes.Black, new RectangleF(leftMargin, y, pageWidth, 25), new StringFormat { Alignment = StringAlignment.Center });
             y += 25;
 
             // ORIGINAL Text
@@ -296,7 +297,8 @@ namespace Point_of_sale
             catch (Exception)
             {
                 g.DrawRectangle(Pens.Black, x, y, size, size);
-                g.DrawString("QR ERROR", new Font("Arial", 8), Brushes.Red, x + 5, y + size / 2);
+                using var errorFont = new Font("Arial", 8);
+                g.DrawString("QR ERROR", errorFont, Brushes.Red, x + 5, y + size / 2);
             }
         }
 
@@ -332,10 +334,10 @@ namespace Point_of_sale
         {
             if (g == null) return;
 
-            var titleFont = new Font("Arial", 16, FontStyle.Bold);
-            var headerFont = new Font("Arial", 12, FontStyle.Bold);
-            var normalFont = new Font("Arial", 10);
-            var smallFont = new Font("Arial", 8);
+            using var titleFont = new Font("Arial", 16, FontStyle.Bold);
+            using var headerFont = new Font("Arial", 12, FontStyle.Bold);
+            using var normalFont = new Font("Arial", 10);
+            using var smallFont = new Font("Arial", 8);
 
             float y = 10;
             float leftMargin = 10;

@@ -46,7 +46,7 @@ namespace Point_of_sale.Tests
         {
             string today = DateTime.Today.ToString("yyyy-MM-dd");
             Sql($@"INSERT INTO Sales (Id, SaleDate, TotalAmount, PaymentMethod, CashierName, ReceiptNumber, CustomerType) VALUES
-                   (1, '{today} 09:00:00', 1250.5, 'Cash', 'Mary', 'RCP1', 'Walk-in'), (2, '{today} 10:00:00', 80, 'Mobile Money (MTN)', 'John', 'RCP2', 'Walk-in')");
+                   (1, '{today} 09:00:00', 1250.5, 'Cash', 'Banda, Mary', 'RCP1', 'Walk-in'), (2, '{today} 10:00:00', 80, 'Mobile Money (MTN)', 'John', 'RCP2', 'Walk-in')");
             Sql("INSERT INTO SaleItems (SaleId, ProductName, Quantity, UnitPrice, CostPrice, TotalPrice) VALUES (1, 'Mealie Meal', 5, 250.1, 200, 1250.5), (2, 'Airtime', 1, 80, 75, 80)");
             Sql($"INSERT INTO Refunds (OriginalSaleId, RefundDate, RefundAmount) VALUES (1, '{today} 11:00:00', 250.1)");
 
@@ -60,7 +60,7 @@ namespace Point_of_sale.Tests
                 string file = Path.Combine(Home, "sales.csv");
                 Ui.Call(form, "ExportSalesToCSV", file);
                 var lines = File.ReadAllLines(file);
-                Assert.Contains(lines, l => l.StartsWith("RCP1,") && l.Contains(",1250.50,250.10,1000.40,\"Mealie Mealx5\""));
+                Assert.Contains(lines, l => l.StartsWith("RCP1,") && l.Contains(",\"Banda, Mary\",Walk-in,Cash,1250.50,250.10,1000.40,\"Mealie Mealx5\""));
 
                 // the sale screens store "Mobile Money (MTN)"; the filter offers "Mobile Money"
                 var method = Ui.Get<ComboBox>(form, "cmbPaymentMethod");
@@ -84,8 +84,14 @@ namespace Point_of_sale.Tests
         [Fact]
         public void Settings_SavedThenResetToTheDefaults()
         {
-            using (var form = Shown(new SettingsForm()))
+            // a stored figure past its box's range loads as the nearest it allows, and the rest still loads
+            Sql("INSERT INTO Settings VALUES ('TaxRate', '60')");
+            SettingsForm loaded = null;
+            Assert.Empty(Ui.Answer(() => loaded = new SettingsForm()));
+            using (var form = Shown(loaded))
             {
+                Assert.Equal(50m, Ui.Get<NumericUpDown>(form, "numTaxRate").Value);
+                Assert.False(Ui.Get<NumericUpDown>(form, "numScreenTimeout").Enabled); // the timeout is off
                 Ui.Fill(form, ("txtBusinessName", "Chipata Traders"), ("txtBusinessPhone", "0966000000"), ("txtBackupPath", ""));
                 Assert.Equal(new[] { "Validation Error" }, Ui.Answer(() => Ui.Click(form, "btnSave_Click")));
                 Ui.Fill(form, ("txtBackupPath", Path.Combine(Home, "backups")), ("txtBusinessTPIN", "1002345678"));

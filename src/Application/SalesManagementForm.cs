@@ -245,7 +245,7 @@ namespace Point_of_sale
             {
                 using (SaveFileDialog saveDialog = new SaveFileDialog())
                 {
-                    saveDialog.Filter = "CSV Files|*.csv|Excel Files|*.xlsx";
+                    saveDialog.Filter = "CSV Files|*.csv";
                     saveDialog.FileName = $"Sales_Report_{DateTime.Now:yyyyMMdd}.csv";
 
                     if (saveDialog.ShowDialog() == DialogResult.OK)
@@ -267,15 +267,17 @@ namespace Point_of_sale
         {
             var csv = new System.Text.StringBuilder();
             csv.AppendLine("Receipt#,Date,Cashier,Customer,Payment Method,Total Amount,Refunded,Net Sales,Items");
+            // a text with a comma or quote goes in quotes, its quotes doubled
+            string Field(string text) => text != null && text.IndexOfAny(new[] { ',', '"', '\n' }) >= 0 ? "\"" + text.Replace("\"", "\"\"") + "\"" : text;
 
             foreach (var sale in sales)
             {
                 var saleItems = GetSaleItems(sale.Id);
                 string itemsDescription = string.Join(" | ", saleItems.Select(i => $"{i.ProductName}x{i.Quantity}"));
                 
-                csv.AppendLine($"{sale.ReceiptNumber},{sale.SaleDate:yyyy-MM-dd HH:mm}," +
-                              $"{sale.CashierName},{sale.CustomerType},{sale.PaymentMethod}," +
-                              $"{CurrencyHelper.FormatForExport(sale.TotalAmount)},{CurrencyHelper.FormatForExport(sale.RefundedAmount)},{CurrencyHelper.FormatForExport(sale.NetSales)},\"{itemsDescription}\"");
+                csv.AppendLine($"{Field(sale.ReceiptNumber)},{sale.SaleDate:yyyy-MM-dd HH:mm}," +
+                              $"{Field(sale.CashierName)},{Field(sale.CustomerType)},{Field(sale.PaymentMethod)}," +
+                              $"{CurrencyHelper.FormatForExport(sale.TotalAmount)},{CurrencyHelper.FormatForExport(sale.RefundedAmount)},{CurrencyHelper.FormatForExport(sale.NetSales)},\"{itemsDescription.Replace("\"", "\"\"")}\"");
             }
 
             System.IO.File.WriteAllText(filePath, csv.ToString());
@@ -313,7 +315,7 @@ namespace Point_of_sale
                     }
                 }
             }
-            catch { }
+            catch { throw; } // the export reports the failure instead of writing sales without their items
 
             return items;
         }
@@ -350,9 +352,9 @@ namespace Point_of_sale
         private void PrintSalesReport(object sender, PrintPageEventArgs e)
         {
             var g = e.Graphics;
-            var titleFont = new Font("Arial", 16, FontStyle.Bold);
-            var subtitleFont = new Font("Arial", 10, FontStyle.Bold);
-            var normalFont = new Font("Arial", 9);
+            using var titleFont = new Font("Arial", 16, FontStyle.Bold);
+            using var subtitleFont = new Font("Arial", 10, FontStyle.Bold);
+            using var normalFont = new Font("Arial", 9);
 
             int yPos = 20;
             int leftMargin = 50;

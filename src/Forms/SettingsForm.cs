@@ -140,7 +140,7 @@ namespace Point_of_sale
                     
                     decimal taxRate;
                     if (decimal.TryParse(GetSettingValue(conn, sql, "TaxRate", "16"), out taxRate))
-                        numTaxRate.Value = taxRate;
+                        numTaxRate.Value = Math.Max(numTaxRate.Minimum, Math.Min(numTaxRate.Maximum, taxRate));
 
                     chkReceiptEnabled.Checked = GetSettingValue(conn, sql, "ReceiptEnabled", "true").ToLower() == "true";
                     chkKitchenPrinterEnabled.Checked = GetSettingValue(conn, sql, "KitchenPrinterEnabled", "true").ToLower() == "true";
@@ -156,14 +156,15 @@ namespace Point_of_sale
                     chkBackupEnabled.Checked = GetSettingValue(conn, sql, "BackupEnabled", "true").ToLower() == "true";
                     int backupInterval;
                     if (int.TryParse(GetSettingValue(conn, sql, "BackupInterval", "24"), out backupInterval))
-                        numBackupInterval.Value = backupInterval;
+                        numBackupInterval.Value = Math.Max(numBackupInterval.Minimum, Math.Min(numBackupInterval.Maximum, backupInterval));
 
                     txtBackupPath.Text = GetSettingValue(conn, sql, "BackupPath", @"C:\DORVADEX_POS\Backups");
 
                     chkScreenTimeout.Checked = GetSettingValue(conn, sql, "ScreenTimeoutEnabled", "false").ToLower() == "true";
                     int timeout;
                     if (int.TryParse(GetSettingValue(conn, sql, "ScreenTimeoutMinutes", "10"), out timeout))
-                        numScreenTimeout.Value = timeout;
+                        numScreenTimeout.Value = Math.Max(numScreenTimeout.Minimum, Math.Min(numScreenTimeout.Maximum, timeout));
+                    numScreenTimeout.Enabled = chkScreenTimeout.Checked;
 
                     chkSoundEnabled.Checked = GetSettingValue(conn, sql, "SoundEnabled", "true").ToLower() == "true";
 
@@ -442,12 +443,15 @@ namespace Point_of_sale
                     doc.PrinterSettings.PrinterName = selectedPrinter;
                     doc.PrintPage += (s, args) =>
                     {
+                        using var titleFont = new Font("Arial", 12);
+                        using var textFont = new Font("Arial", 10);
+                        using var boldFont = new Font("Arial", 10, FontStyle.Bold);
                         args.Graphics.DrawString("DORVADEX POS - Receipt Printer Test", 
-                            new Font("Arial", 12), Brushes.Black, 10, 10);
+                            titleFont, Brushes.Black, 10, 10);
                         args.Graphics.DrawString($"Test Date: {DateTime.Now}", 
-                            new Font("Arial", 10), Brushes.Black, 10, 30);
+                            textFont, Brushes.Black, 10, 30);
                         args.Graphics.DrawString("Printer test successful!", 
-                            new Font("Arial", 10, FontStyle.Bold), Brushes.Black, 10, 50);
+                            boldFont, Brushes.Black, 10, 50);
                     };
                     doc.Print();
                 }
@@ -480,12 +484,15 @@ namespace Point_of_sale
                     doc.PrinterSettings.PrinterName = selectedPrinter;
                     doc.PrintPage += (s, args) =>
                     {
+                        using var titleFont = new Font("Arial", 12);
+                        using var textFont = new Font("Arial", 10);
+                        using var boldFont = new Font("Arial", 10, FontStyle.Bold);
                         args.Graphics.DrawString("DORVADEX POS - Kitchen Printer Test", 
-                            new Font("Arial", 12), Brushes.Black, 10, 10);
+                            titleFont, Brushes.Black, 10, 10);
                         args.Graphics.DrawString($"Test Date: {DateTime.Now}", 
-                            new Font("Arial", 10), Brushes.Black, 10, 30);
+                            textFont, Brushes.Black, 10, 30);
                         args.Graphics.DrawString("Kitchen printer test successful!", 
-                            new Font("Arial", 10, FontStyle.Bold), Brushes.Black, 10, 50);
+                            boldFont, Brushes.Black, 10, 50);
                     };
                     doc.Print();
                 }

@@ -275,7 +275,7 @@ namespace Point_of_sale
                     {
                         long count = Convert.ToInt64(cmd.ExecuteScalar());
                         lblLowStock.Text = $"Low Stock: {count}";
-                        lblLowStock.ForeColor = count > 0 ? Color.FromArgb(241, 196, 15) : Color.White;
+                        lblLowStock.ForeColor = count > 0 ? Color.FromArgb(241, 196, 15) : Color.FromArgb(46, 204, 113);
                     }
 
                     // Out of stock items
@@ -284,7 +284,7 @@ namespace Point_of_sale
                     {
                         long count = Convert.ToInt64(cmd.ExecuteScalar());
                         lblOutOfStock.Text = $"Out of Stock: {count}";
-                        lblOutOfStock.ForeColor = count > 0 ? Color.FromArgb(231, 76, 60) : Color.White;
+                        lblOutOfStock.ForeColor = count > 0 ? Color.FromArgb(231, 76, 60) : Color.FromArgb(46, 204, 113);
                     }
 
                     // Get weekly comparison
@@ -316,10 +316,10 @@ namespace Point_of_sale
 
                     // Last week
                     DateTime lastWeekStart = thisWeekStart.AddDays(-7);
-                    DateTime lastWeekEnd = thisWeekStart.AddDays(-1);
+                    DateTime lastWeekEnd = thisWeekStart;
 
                     using (SQLiteCommand cmd2 = new SQLiteCommand(
-                        "SELECT SUM(TotalAmount) FROM Sales WHERE SaleDate >= @LastWeekStart AND SaleDate <= @LastWeekEnd", conn))
+                        "SELECT SUM(TotalAmount) FROM Sales WHERE SaleDate >= @LastWeekStart AND SaleDate < @LastWeekEnd", conn))
                     {
                         cmd2.Parameters.AddWithValue("@LastWeekStart", lastWeekStart);
                         cmd2.Parameters.AddWithValue("@LastWeekEnd", lastWeekEnd);
@@ -627,6 +627,7 @@ namespace Point_of_sale
                 }
             }
 
+            pictureBoxSalesChart.Image?.Dispose();
             pictureBoxSalesChart.Image = bmp;
         }
 

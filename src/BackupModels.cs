@@ -53,7 +53,7 @@ namespace Point_of_sale
             return defaultPath;
         }
 
-        public async Task<bool> CreateBackupAsync(string description = "Manual Backup")
+        public async Task<bool> CreateBackupAsync(string description = "Manual Backup", string backupType = "Manual")
         {
             try
             {
@@ -72,12 +72,12 @@ namespace Point_of_sale
                     File.Copy(databasePath, backupFilePath, true);
                 });
 
-                LogBackupToDatabase(backupFileName, description, "Manual", true);
+                LogBackupToDatabase(backupFileName, description, backupType, true);
                 return true;
             }
             catch (Exception ex)
             {
-                LogBackupToDatabase("", description, "Manual", false, ex.Message);
+                LogBackupToDatabase("", description, backupType, false, ex.Message);
                 return false;
             }
         }
@@ -257,7 +257,7 @@ namespace Point_of_sale
         {
             autoBackupTimer.Interval = GetBackupInterval() * 3600000;
             if (IsBackupEnabled())
-                await CreateBackupAsync("Automatic Backup");
+                await CreateBackupAsync("Automatic Backup", "Automatic");
         }
 
         public int GetBackupInterval()

@@ -64,6 +64,7 @@ namespace Point_of_sale.Tests
                 && Count("SELECT COUNT(*) FROM BackupLog") == 1);
             var log = DatabaseHelper.GetDataTable("SELECT * FROM BackupLog").Rows[0];
             Assert.Equal("Automatic Backup", log["Description"]);
+            Assert.Equal("Automatic", log["BackupType"]);
             Assert.True(File.Exists(Path.Combine(Home, "backups", log["FileName"].ToString())));
             timer.Stop();
         }
@@ -112,6 +113,9 @@ namespace Point_of_sale.Tests
         public void Dashboard_ListsTheFiveProductsSoldMostThisWeek()
         {
             UserSession.Login(1, "admin", "Grace", "Admin");
+            // last week's last day against today, for the week change
+            DateTime lastWeeksLastDay = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek - 1);
+            Sql($"INSERT INTO Sales (Id, SaleDate, TotalAmount, ReceiptNumber) VALUES (4, '{lastWeeksLastDay:yyyy-MM-dd} 15:00:00', 100, 'R4'), (5, '{DateTime.Now:yyyy-MM-dd HH:mm:ss}', 150, 'R5')");
             string recent = DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd HH:mm:ss"), old = DateTime.Now.AddDays(-20).ToString("yyyy-MM-dd HH:mm:ss");
             Sql($"INSERT INTO Sales (Id, SaleDate, TotalAmount, ReceiptNumber) VALUES (1, '{recent}', 0, 'R1'), (2, '{recent}', 0, 'R2'), (3, '{old}', 0, 'R3')");
             Sql(@"INSERT INTO SaleItems (SaleId, ProductId, ProductName, Quantity, UnitPrice, TotalPrice) VALUES
@@ -125,6 +129,10 @@ namespace Point_of_sale.Tests
                 Assert.Equal("1. Bread - 7 sold - ZMW 140.00", lines[0]);
                 Assert.Equal("2. Milk - 5 sold - ZMW 75.00", lines[1]);
                 Assert.DoesNotContain(lines, l => l.Contains("Tea"));
+                Assert.EndsWith("Week Change: +50.0%", (string)Ui.Get<Label>(form, "lblTotalRevenue").Tag);
+                // no product is low or out of stock: the figures stay readable on the light panel
+                Assert.NotEqual(System.Drawing.Color.White, Ui.Get<Label>(form, "lblLowStock").ForeColor);
+                Assert.NotEqual(System.Drawing.Color.White, Ui.Get<Label>(form, "lblOutOfStock").ForeColor);
             }
         }
     }

@@ -98,7 +98,7 @@ namespace Point_of_sale
                 return false;
             }
 
-            List<string> errors = new List<string>();
+            List<string> errors = new List<string>(importErrors); // the lines the file held too few columns on
             List<DataRow> validRows = new List<DataRow>();
             int validCount = 0;
 
@@ -170,6 +170,7 @@ namespace Point_of_sale
 
         private void LoadCSVFile()
         {
+            importErrors.Clear();
             // Create DataTable structure
             importData = new DataTable();
             importData.Columns.Add("ProductName", typeof(string));

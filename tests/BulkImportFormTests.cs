@@ -78,6 +78,10 @@ namespace Point_of_sale.Tests
             captions = Ui.Answer(() => Ui.Call(form, "LoadFilePreview"));
             Assert.Equal(new[] { "Validation Results" }, captions);
             Assert.True(Ui.Get<Button>(form, "btnImport").Enabled);
+
+            // a line with too few columns is reported too
+            form = Preview("Rice 5kg,600600,Groceries,120,90,8,", "Maize 10kg,600900,Groceries");
+            Assert.Equal(new[] { "Validation Results" }, Ui.Answer(() => Ui.Call(form, "LoadFilePreview")));
         }
     }
 }

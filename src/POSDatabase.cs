@@ -720,9 +720,9 @@ namespace Point_of_sale
                         graphics.Clear(System.Drawing.Color.FromArgb(255, 200, 150));
                         
                         // Draw simple food shapes
-                        var brownBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(139, 69, 19));
-                        var greenBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(34, 139, 34));
-                        var redBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 99, 71));
+                        using var brownBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(139, 69, 19));
+                        using var greenBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(34, 139, 34));
+                        using var redBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 99, 71));
                         
                         // Draw bun part
                         graphics.FillEllipse(brownBrush, 20, 20, 60, 40);
@@ -734,7 +734,7 @@ namespace Point_of_sale
                         graphics.FillEllipse(redBrush, 50, 80, 40, 40);
                         
                         // Add text
-                        var font = new System.Drawing.Font("Arial", 12, System.Drawing.FontStyle.Bold);
+                        using var font = new System.Drawing.Font("Arial", 12, System.Drawing.FontStyle.Bold);
                         graphics.DrawString("FOOD", font, System.Drawing.Brushes.Black, 70, 120);
                     }
                     

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Data.SQLite;
 
@@ -87,9 +88,9 @@ namespace Point_of_sale
                             };
                             
                             if (reader["StartDate"] != DBNull.Value) 
-                                promo.StartDate = DateTime.Parse(reader["StartDate"].ToString());
+                                promo.StartDate = DateTime.Parse(reader["StartDate"].ToString(), CultureInfo.InvariantCulture);
                             if (reader["EndDate"] != DBNull.Value) 
-                                promo.EndDate = DateTime.Parse(reader["EndDate"].ToString());
+                                promo.EndDate = DateTime.Parse(reader["EndDate"].ToString(), CultureInfo.InvariantCulture);
                                 
                             promo.StartTime = reader["StartTime"].ToString();
                             promo.EndTime = reader["EndTime"].ToString();

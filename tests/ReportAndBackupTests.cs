@@ -75,7 +75,10 @@ namespace Point_of_sale.Tests
                 Ui.Get<ComboBox>(form, "cmbRewardType").SelectedItem = "FreeItem";
                 Ui.Get<ComboBox>(form, "cmbRewardProduct").SelectedIndex = 1; // Coke
                 Ui.Click(form, "btnAddReward_Click");
-                Ui.Answer(() => Ui.Click(form, "btnSave_Click"));
+                var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI"); // times as 23.59.59
+                try { Ui.Answer(() => Ui.Click(form, "btnSave_Click")); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
 
                 Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd") + " 23:59:59", Scalar("SELECT EndDate FROM Promotions"));
                 var discount = Assert.Single(PromotionEngine.CalculateDiscounts(cart));

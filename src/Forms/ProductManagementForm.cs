@@ -81,8 +81,8 @@ namespace Point_of_sale
             string path = Path.Combine(ImageFolder, imageName);
             if (imageName.Length > 0 && File.Exists(path))
             {
-                using (var stream = new MemoryStream(File.ReadAllBytes(path)))
-                    picProduct.Image = Image.FromStream(stream);
+                // the picture reads its stream for as long as it lives, so the stream stays open with it
+                picProduct.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
             }
         }
 

@@ -243,8 +243,8 @@ namespace Point_of_sale
                             cmd.Parameters.AddWithValue("@Name", txtName.Text.Trim());
                             cmd.Parameters.AddWithValue("@Type", cmbType.SelectedItem?.ToString() ?? "Percentage");
                             // the engine compares the moment, so the end date counts up to the day's last second
-                            cmd.Parameters.AddWithValue("@StartDate", chkStartDate.Checked ? dtpStartDate.Value.Date.ToString("yyyy-MM-dd HH:mm:ss") : (object)DBNull.Value);
-                            cmd.Parameters.AddWithValue("@EndDate", chkEndDate.Checked ? dtpEndDate.Value.Date.AddDays(1).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss") : (object)DBNull.Value);
+                            cmd.Parameters.AddWithValue("@StartDate", chkStartDate.Checked ? dtpStartDate.Value.Date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : (object)DBNull.Value);
+                            cmd.Parameters.AddWithValue("@EndDate", chkEndDate.Checked ? dtpEndDate.Value.Date.AddDays(1).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : (object)DBNull.Value);
                             cmd.Parameters.AddWithValue("@StartTime", txtStartTime.Text.Trim().Length > 0 ? txtStartTime.Text.Trim() : (object)DBNull.Value);
                             cmd.Parameters.AddWithValue("@EndTime", txtEndTime.Text.Trim().Length > 0 ? txtEndTime.Text.Trim() : (object)DBNull.Value);
                             cmd.Parameters.AddWithValue("@Priority", (int)numPriority.Value);

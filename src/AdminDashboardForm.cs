@@ -627,8 +627,9 @@ namespace Point_of_sale
                 }
             }
 
-            pictureBoxSalesChart.Image?.Dispose();
+            Image previousChart = pictureBoxSalesChart.Image;
             pictureBoxSalesChart.Image = bmp;
+            previousChart?.Dispose();
         }
 
         // =========================

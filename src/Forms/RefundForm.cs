@@ -278,11 +278,10 @@ namespace Point_of_sale
                     if (item != null)
                     {
                         int refundQty = 0;
-                        // a ticked row with no quantity is left out, as the refund total leaves it out
-                        if (int.TryParse(row.Cells["colRefundQty"].Value?.ToString(), out refundQty) && refundQty > 0)
+                        if (int.TryParse(row.Cells["colRefundQty"].Value?.ToString(), out refundQty))
                         {
                             refundQty = Math.Min(refundQty, item.AvailableQuantity);
-                            refundQty = Math.Max(refundQty, 1);
+                            if (refundQty <= 0) continue; // a ticked row with no quantity is left out, as the refund total leaves it out
                             
                             decimal itemTotal = item.UnitPrice * refundQty;
                             totalRefund += itemTotal;
